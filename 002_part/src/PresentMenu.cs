@@ -1,0 +1,482 @@
+using System;
+using Boo.Lang;
+using UnityEngine;
+
+[Serializable]
+public class PresentMenu : BasePanel
+{
+    public CountDownMenu countDownMenu;
+    public ReadyMenu readyMenu;
+    public ResultMenu resultMenu;
+    public ScrollingBlockList scrollingList;
+    public UIPage uiPage;
+    public CustomButton[] presentButtons;
+    public GameObject[] presentGotButtons;
+    public exSpriteFont[] presentText;
+    public CustomButton cheatBtn;
+    public CustomButton cheat2btn;
+    public CustomButton cheat3btn;
+    int MAX_PRESENT_NUM;
+    int SHIP_PRESENT_INDEX;
+    int CAT_PRESENT_INDEX;
+    int DEFAULT_CAT_LEVEL;
+    int index;
+    bool[] presentGot;
+    public CustomButton leftButton;
+    public CustomButton rightButton;
+    public PresentMenu()
+    {
+        MAX_PRESENT_NUM = 6;
+        SHIP_PRESENT_INDEX = 4;
+        CAT_PRESENT_INDEX = 2;
+    }
+
+    public override void Awake()
+    {
+        int num;
+        index = 0;
+        // Each button gets its own closure from PresentFunction, so it keeps its own index. A
+        // lambda written directly in this loop would capture the shared loop variable num, and
+        // every button would see its final value of 6.
+        scrollingList.afterSetIndexFunc = new ActionCallable(AfterScrolling);
+        for (num = 0; num < MAX_PRESENT_NUM; num++)
+            presentButtons[num].releaseFunc = PresentFunction(num);
+    }
+
+    public override void Start()
+    {
+        PresentMenu presentMenu;
+        presentMenu = this;
+        base.Start();
+        presentMenu.Init();
+        leftButton.releaseFunc = new ActionCallable(Left);
+        rightButton.releaseFunc = new ActionCallable(Right);
+    }
+
+    ICallable PresentFunction(int btnIndex)
+    {
+        return new ActionCallable(delegate()
+        {
+            GetPresent(btnIndex);
+        });
+    }
+
+    public override void  ShowMenu()
+    {
+        PresentMenu presentMenu;
+        int num;
+        presentMenu = this;
+        base.ShowMenu();
+        // Init must run before the search below, because it fills presentGot from storage.
+        presentMenu.Init();
+        for (num = 0; num < MAX_PRESENT_NUM; num++)
+        {
+            if (!presentGot[num])
+            {
+                break;
+            }
+        }
+
+        // Opens on the first unclaimed pack. If all six are claimed, it falls back to the first
+        // pack.
+        if (num == MAX_PRESENT_NUM)
+        {
+            num = 0;
+        }
+        presentMenu.SetIndex(num);
+        if (TutorialManager.Instance().InTutorial(TutorialStage.GetGift))
+        {
+            TutorialManager.Instance().curTutorial.ShowMenu();
+        }
+    }
+
+    public override void ShowMenuWithIndex(int _index)
+    {
+        PresentMenu presentMenu;
+        presentMenu = this;
+        base.ShowMenu();
+        presentMenu.Init();
+        // An out-of-range index from the caller is clamped to 0..5 rather than rejected.
+        _index = Mathf.Clamp(_index, 0, MAX_PRESENT_NUM - 1);
+        presentMenu.SetIndex(_index);
+        if (TutorialManager.Instance().InTutorial(TutorialStage.GetGift))
+        {
+            TutorialManager.Instance().curTutorial.ShowMenu();
+        }
+    }
+
+    public override void ShowMenuWithRandom()
+    {
+        PresentMenu presentMenu;
+        int num;
+        presentMenu = this;
+        base.ShowMenu();
+        presentMenu.Init();
+        for (num = 0; presentGot[num]; num = UnityEngine.Random.Range(0, MAX_PRESENT_NUM))
+            continue;
+        presentMenu.SetIndex(num);
+        if (TutorialManager.Instance().InTutorial(TutorialStage.GetGift))
+        {
+            TutorialManager.Instance().curTutorial.ShowMenu();
+        }
+    }
+
+    public override void  HideMenu()
+    {
+        MenuSystem menuSystem;
+        menuSystem = MenuSystem.Instance();
+        base.HideMenu();
+        // After the menu closes, whichever underlying menu is active is refreshed, because a claim
+        // may have changed what it shows.
+        if ((((Component)menuSystem.countDownMenu).gameObject.activeInHierarchy))
+        {
+            PlayerController.Instance().ResumeCountDown();
+        }
+        if ((((Component)menuSystem.resultMenu).gameObject.activeInHierarchy))
+        {
+            menuSystem.resultMenu.UpdateLevelUpTimes();
+        }
+        if ((((Component)menuSystem.readyMenu).gameObject.activeInHierarchy))
+        {
+            menuSystem.readyMenu.UpdatePresentBtn();
+            ((ShipBoard)menuSystem.readyMenu.shipSelectBoard).RefreshShips();
+        }
+        // The tutorial is checked after every close, whether or not anything was claimed.
+        TutorialManager.Instance().CheckTutorialDeparture();
+    }
+
+    public override int GetPresentNum()
+    {
+        PresentMenu presentMenu;
+        int presentGotNum;
+        int num;
+        presentMenu = this;
+        presentGotNum = default(int);
+        presentMenu.DecodePresentInfo();
+        // The count increases for entries that are not claimed.
+        for (num = 0; num < MAX_PRESENT_NUM; num++)
+            if (!presentMenu.presentGot[num])
+            {
+                presentGotNum++;
+            }
+        return presentGotNum;
+    }
+
+    public override int GetPresentGotNum()
+    {
+        bool got;
+        PresentMenu presentMenu;
+        int presentGotNum;
+        int num;
+        got = true;
+        presentMenu = this;
+        presentGotNum = default(int);
+        presentMenu.DecodePresentInfo();
+        for (num = 0; num < MAX_PRESENT_NUM; num++)
+            if (presentMenu.presentGot[num] == got)
+            {
+                presentGotNum++;
+            }
+        return presentGotNum;
+    }
+
+    public override bool GetShipPresentGot()
+    {
+        PresentMenu presentMenu;
+        presentMenu = this;
+        presentMenu.DecodePresentInfo();
+        return presentMenu.presentGot[SHIP_PRESENT_INDEX];
+    }
+
+    public override bool GetCatPresentGot()
+    {
+        PresentMenu presentMenu;
+        presentMenu = this;
+        presentMenu.DecodePresentInfo();
+        return presentMenu.presentGot[CAT_PRESENT_INDEX];
+    }
+
+    void Init()
+    {
+        PresentMenu presentMenu;
+        presentMenu = this;
+        presentMenu.DecodePresentInfo();
+        presentMenu.RefreshMenu();
+        // The page indicator is sized to the fixed six packs.
+        uiPage.Init(MAX_PRESENT_NUM);
+    }
+
+    void EncodePresentInfo()
+    {
+        bool got;
+        Database database;
+        int presentInfo;
+        int num;
+        got = true;
+        database = Database.Instance();
+        presentInfo = 0;
+        for (num = 0; num < MAX_PRESENT_NUM; num++)
+            if (presentGot[num] == got)
+            {
+                // Each claimed pack sets one bit, with pack n worth 2^n. For example, packs 0 and
+                // 2 claimed gives 1 + 4 = 5. The result always fits in 0..63.
+                presentInfo = (int)((float)presentInfo + Mathf.Pow(2f, (float)num));
+            }
+        database.player.presentInfo = presentInfo;
+        // The claim state is written to storage immediately, so a claim survives even if the menu
+        // is never closed.
+        database.Save();
+    }
+
+    void DecodePresentInfo()
+    {
+        Database database;
+        int presentInfo;
+        int num;
+        database = Database.Instance();
+        // The array is rebuilt on every decode, so entries start false and all state comes from
+        // the stored int.
+        presentGot = new bool[MAX_PRESENT_NUM];
+        presentInfo = database.player.presentInfo;
+        // Decoding walks from the highest bit down and subtracts each power that fits. For
+        // example, 5 is at least 4, so pack 2 is set and 1 remains; 1 is at least 1, so pack 0 is
+        // set.
+        for (num = MAX_PRESENT_NUM - 1; num >= 0; num--)
+            if ((float)presentInfo >= Mathf.Pow(2f, (float)num))
+            {
+                presentInfo = (int)((float)presentInfo - Mathf.Pow(2f, (float)num));
+                presentGot[num] = true;
+            }
+    }
+
+    void SetIndex(int _index)
+    {
+        index = Mathf.Clamp(_index, 0, MAX_PRESENT_NUM - 1);
+        uiPage.SetIndex(index);
+        scrollingList.SetIndex(index);
+    }
+
+    void MoveToIndex(int _index)
+    {
+        index = Mathf.Clamp(_index, 0, MAX_PRESENT_NUM - 1);
+        uiPage.SetIndex(index);
+        // Unlike SetIndex, this calls scrollingList.MoveToIndex. Both clamp the index, so Left and
+        // Right stop at the ends instead of wrapping.
+        scrollingList.MoveToIndex(index);
+    }
+
+    void AfterScrolling()
+    {
+        // When the player swipes, the scroll list sets the index and this copies it back, keeping
+        // Left and Right in step with the visible page.
+        index = scrollingList.GetIndex();
+        uiPage.SetIndex(index);
+    }
+
+    void GetPresent(int _index)
+    {
+        int num;
+        num = Mathf.Clamp(_index, 0, MAX_PRESENT_NUM - 1);
+        // Pack 0 is free and is claimed here directly. Every other pack goes through
+        // ShopManager.BuySpecialPack, and PresentGot is not called from here for those packs.
+        if (num == 0)
+        {
+            PresentGot(0);
+        }else
+        {
+            ShopManager.Instance().BuySpecialPack(num);
+        }
+    }
+
+    void Left()
+    {
+        PresentMenu presentMenu;
+        presentMenu = this;
+        presentMenu.MoveToIndex(index - 1);
+    }
+
+    void Right()
+    {
+        PresentMenu presentMenu;
+        presentMenu = this;
+        presentMenu.MoveToIndex(index + 1);
+    }
+
+    void RefreshMenu()
+    {
+        int num;
+        for (num = MAX_PRESENT_NUM - 1; num >= 0; num--)
+        {
+            ((Component)presentButtons[num]).gameObject.SetActive(true);
+            presentGotButtons[num].gameObject.SetActive(false);
+            if ((presentGot[num]))
+            {
+                ((Component)presentButtons[num]).gameObject.SetActive(false);
+                presentGotButtons[num].gameObject.SetActive(true);
+            }
+        }
+    }
+
+    public override void  PresentGot(int _index)
+    {
+        PresentMenu presentMenu;
+        MenuSystem menuSystem;
+        int num;
+        ItemManager itemManager;
+        Database database;
+        presentMenu = this;
+        menuSystem = MenuSystem.Instance();
+        num = Mathf.Clamp(_index, 0, MAX_PRESENT_NUM - 1);
+        itemManager = ItemManager.Instance();
+        database = Database.Instance();
+        AudioManager.Instance().PlaySound(am.upgradeClip);
+        int num2 = _index;
+        if (num2 == 0)
+        {
+            itemManager.AddItemToBag(database.GetItemData("ITEM_1").item, 5);
+            itemManager.AddItemToBag(database.GetItemData("ITEM_0").item, 5);
+            presentMenu.ShowPresentContent(_index);
+        }
+        else if (num2 == 1)
+        {
+            database.AddFish(50);
+            database.AddCoins(50000);
+            itemManager.AddItemToBag(database.GetItemData("ITEM_2").item, 2);
+            itemManager.AddItemToBag(database.GetItemData("ITEM_3").item, 2);
+            itemManager.AddItemToBag(database.GetItemData("ITEM_0").item, 5);
+            presentMenu.ShowPresentContent(_index);
+        }
+        else if (num2 == 2)
+        {
+            // For this pack, the cats are drawn only after the player dismisses the OK message,
+            // which passes GetThreeRandomCats as its callback.
+            MessageManager.Instance().AddOKMessage("恭喜您！", "您获得了以下物品：\n" + presentText[_index].text, new ActionCallable(GetThreeRandomCats));
+        }
+        else if (num2 == 3)
+        {
+            // The message is queued first, but the fish, coins and items below are granted right
+            // away. The cats still wait for OK.
+            MessageManager.Instance().AddOKMessage("恭喜您！", "您获得了以下物品：\n" + presentText[_index].text, new ActionCallable(GetThreeRandomCats));
+            database.AddFish(200);
+            database.AddCoins(30000);
+            itemManager.AddItemToBag(database.GetItemData("ITEM_1").item, 15);
+        }
+        else if (num2 == 4)
+        {
+            database.ShipUnlock(100001);
+            database.AddFish(300);
+            itemManager.AddItemToBag(database.GetItemData("ITEM_1").item, 30);
+            itemManager.AddItemToBag(database.GetItemData("ITEM_0").item, 10);
+            presentMenu.ShowPresentContent(_index);
+        }
+        else if (num2 == 5)
+        {
+            database.AddFish(500);
+            itemManager.AddItemToBag(database.GetItemData("ITEM_1").item, 10);
+            itemManager.AddItemToBag(database.GetItemData("ITEM_0").item, 10);
+            presentMenu.ShowPresentContent(_index);
+        }
+
+        // The clamped num indexes presentGot, so this write stays within the six entries.
+        presentGot[num] = true;
+        // Only claiming the free first pack advances the gift tutorial.
+        if (num == 0 && TutorialManager.Instance().InTutorial(TutorialStage.GetGift))
+        {
+            TutorialManager.Instance().curTutorial.NextStage();
+        }
+        // The claim is saved before the buttons are redrawn, so the redraw and the stored state
+        // agree.
+        presentMenu.EncodePresentInfo();
+        presentMenu.RefreshMenu();
+    }
+
+    void GetThreeRandomCats()
+    {
+        PresentMenu presentMenu;
+        MenuSystem menuSystem;
+        WeaponManager weaponManager;
+        presentMenu = this;
+        menuSystem = MenuSystem.Instance();
+        weaponManager = WeaponManager.Instance();
+        // The slot panel is set up to reveal three results. showNewItemFunc runs GetRandomCat for
+        // each further reveal, and the direct call below draws the first one.
+        menuSystem.slotPanel.isTenGacha = true;
+        menuSystem.slotPanel.times = 3;
+        menuSystem.slotPanel.showNewItemFunc = new ActionCallable(GetRandomCat);
+        presentMenu.GetRandomCat();
+    }
+
+    void GetRandomCat()
+    {
+        MenuSystem menuSystem;
+        WeaponManager weaponManager;
+        System.Collections.Generic.List<int> noGetCats;
+        int num;
+        int num2;
+        int num3;
+        WeaponType weaponType;
+        menuSystem = MenuSystem.Instance();
+        weaponManager = WeaponManager.Instance();
+        noGetCats = new System.Collections.Generic.List<int>();
+        // Only weapon types 0..14 are candidates. Any type not yet in the Bought state can be
+        // drawn.
+        for (num = 0; num < 15; num++)
+        {
+            if (weaponManager.GetState((WeaponType)num) != ItemState.Bought)
+            {
+                noGetCats.Add(num);
+            }
+        }
+        // If every candidate is already owned, 12 fish are granted instead, so a draw always
+        // yields something.
+        if (noGetCats.Count == 0)
+        {
+            menuSystem.slotPanel.ShowNewFish(12);
+            Database.Instance().AddFish(12);
+            Database.Instance().Save();
+        }
+        else
+        {
+            num3 = UnityEngine.Random.Range(0, noGetCats.Count);
+            weaponType = (WeaponType)noGetCats[num3];
+            menuSystem.slotPanel.ShowNewCat(weaponType);
+            // The level, bought state and new flag are set before saving, so the unlock is stored
+            // together with its first level.
+            WeaponManager.Instance().weapons[(int)weaponType].SetLevel(DEFAULT_CAT_LEVEL);
+            WeaponManager.Instance().weapons[(int)weaponType].itemState = ItemState.Bought;
+            WeaponManager.Instance().weapons[(int)weaponType].newGet = 1;
+            MenuSystem.Instance().catsMenu.SetCat(weaponType);
+            Database.Instance().Save();
+            noGetCats.RemoveAt(num3);
+        }
+    }
+
+    ICallable ShowPresentContentFunc(int _index)
+    {
+        return new ActionCallable(delegate()
+        {
+            ShowPresentContent(_index);
+        });
+    }
+
+    void ShowPresentContent(int _index)
+    {
+        MessageManager.Instance().AddMessage("恭喜您！", "您获得了以下物品：\n" + presentText[_index].text);
+    }
+
+    class ActionCallable : ICallable
+    {
+        readonly Action action;
+
+        public ActionCallable(Action action)
+        {
+            this.action = action;
+        }
+
+        public object Call(object[] args)
+        {
+            action();
+            return null;
+        }
+    }
+}
