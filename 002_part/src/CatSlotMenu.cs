@@ -38,13 +38,13 @@ public class CatSlotMenu : GameMenu {
 	private Database data;
 
 	bool canFreeNormalSlot = false;
-	public override void Awake()
+	public virtual void Awake()
 	{
 		am = AudioManager.Instance();
 	}
 
 	// Use this for initialization
-	public override void Start () {
+	public virtual void Start () {
 		crazySlotBtn.gameObject.SetActive(true);
 		freeSlotBtn.gameObject.SetActive(false);
 
@@ -56,7 +56,7 @@ public class CatSlotMenu : GameMenu {
 	}
 
 	
-	public override void CrazySlot()
+	public virtual void CrazySlot()
 	{
 		WeaponManager weaponManager = WeaponManager.Instance();
 		int catCount = weaponManager.GetCatCount();
@@ -66,7 +66,7 @@ public class CatSlotMenu : GameMenu {
 		MessageManager.Instance().AddMessage(Language.Get("Message", "Menu"),msg,RequestCrazySlot);
 	}
 	
-	public override void RequestCrazySlot()
+	public virtual void RequestCrazySlot()
 	{
 		// catLevel is the level given to a cat won from the slot. Every spin path resets it to 0
 		// before spinning.
@@ -76,7 +76,7 @@ public class CatSlotMenu : GameMenu {
 	}
 
 
-	public override void NormalSlot()
+	public virtual void NormalSlot()
 	{
 		// A free spin skips the price confirmation and starts at once.
 		if (!canFreeNormalSlot) 
@@ -91,7 +91,7 @@ public class CatSlotMenu : GameMenu {
 		catLevel = 0;
 	}
 	
-	public override void AdvanceSlot()
+	public virtual void AdvanceSlot()
 	{
 		WeaponManager weaponManager = WeaponManager.Instance();
 		int catCount = weaponManager.GetCatCount();
@@ -111,7 +111,7 @@ public class CatSlotMenu : GameMenu {
 		catLevel = 0;
 	}
 
-	public override void UpdateAdvanceSlot()
+	public virtual void UpdateAdvanceSlot()
 	{
 		WeaponManager weaponManager = WeaponManager.Instance();
 		int catCount = weaponManager.GetCatCount();
@@ -220,7 +220,7 @@ public class CatSlotMenu : GameMenu {
 		
 	}
 	
-	public override void UseCoinsToNormalSlot()
+	public virtual void UseCoinsToNormalSlot()
 	{
 		// canFreeNormalSlot is set only in ShowMenu. When it is true, no coins are checked or
 		// taken.
@@ -253,7 +253,7 @@ public class CatSlotMenu : GameMenu {
 		ConfirmNormalSlot ();
 	}
 
-	public override void ConfirmNormalSlot()
+	public virtual void ConfirmNormalSlot()
 	{
 		// normalCoins is logged even when the spin was free and no coins were taken.
 		Stats.Analytics.LogEventCount("SpendFish", normalCoins, "Item","SlotNormal");
@@ -281,7 +281,7 @@ public class CatSlotMenu : GameMenu {
 
 	}
 	
-	public override void PerformAdvanceSlot()
+	public virtual void PerformAdvanceSlot()
 	{
 		UpdateAdvanceSlot ();
 		WeaponManager weaponManager = WeaponManager.Instance();
@@ -329,7 +329,7 @@ public class CatSlotMenu : GameMenu {
 			TutorialManager.Instance().curTutorial.SaveFinish();
 		}
 	}
-	public override void ConfirmAdcanceSlot()
+	public virtual void ConfirmAdcanceSlot()
 	{
 		if(!TutorialManager.Instance().InTutorial(TutorialStage.SlotCat))
 		{
@@ -350,7 +350,7 @@ public class CatSlotMenu : GameMenu {
 		PerformAdvanceSlot();
 	}
 
-	public override void PerformCrazySlot()
+	public virtual void PerformCrazySlot()
 	{
 
 		// This is the 11-spin bulk mode. The count is kept on slotPanel, and the last spin
@@ -368,7 +368,7 @@ public class CatSlotMenu : GameMenu {
 		stage = 1;
 	}
 	
-	public override void GetCat()
+	public virtual void GetCat()
 	{	
 		// Setting stage back to 0 lets the back button leave the menu again. Every Perform/Confirm
 		// spin sets it to 1.
@@ -769,12 +769,12 @@ public class CatSlotMenu : GameMenu {
 		Database.Instance().Save();
 	}
 	
-	public override void SlideToReadyMenu()
+	public virtual void SlideToReadyMenu()
 	{
 		SlideTo(MenuSystem.Instance().readyMenu);
 	}
 	
-	public override void SlideToCatsMenu()
+	public virtual void SlideToCatsMenu()
 	{
 		// While a spin is in progress, back does nothing except register itself again, so the
 		// player cannot leave until GetCat resets stage.

@@ -15,9 +15,9 @@ public class CheckBox : MonoBehaviour
 
     public bool on;
 
-    public ICallable onFunc;
+    public Action onFunc;
 
-    public ICallable offFunc;
+    public Action offFunc;
 
     public GameObject cross;
 
@@ -36,7 +36,7 @@ public class CheckBox : MonoBehaviour
     public virtual void Start()
     {
         // The button's release now toggles this box; set in Start so Awake has already found btn.
-        btn.releaseFunc = new CompilerGenerated.fy(this.ToggleButton);
+        btn.releaseFunc = ToggleButton;
         UpdateState();
     }
 
@@ -55,12 +55,12 @@ public class CheckBox : MonoBehaviour
         if (on)
         {
             cross.SetActive(false);
-            onFunc.Call(new object[0]);
+            onFunc();
         }
         else
         {
             cross.SetActive(true);
-            offFunc.Call(new object[0]);
+            offFunc();
         }
     }
 
@@ -72,12 +72,12 @@ public class CheckBox : MonoBehaviour
         if (on)
         {
             cross.SetActive(false);
-            onFunc.Call(new object[0]);
+            onFunc();
         }
         else
         {
             cross.SetActive(true);
-            offFunc.Call(new object[0]);
+            offFunc();
         }
     }
 

@@ -27,7 +27,7 @@ public class LevelupPanel : BasePanel {
 		shareBtn.releaseFunc = MenuSystem.Instance().sharePanel.ShowMenu;
 	}
 	
-	public override void ShowBonus(int _level){
+	public virtual void ShowBonus(int _level){
 		gameObject.SetActive(true);
 		
 		// A missing "app_url" reads as "0", which hides the share button; any stored value shows
@@ -87,7 +87,7 @@ public class LevelupPanel : BasePanel {
 		base.HideMenu();
 	}
 	
-	public override void CheckUnlock(int _level) {
+	public virtual void CheckUnlock(int _level) {
 		string unlockMsg = string.Empty;
 		Database data = Database.Instance();
 		EnemyManager em = EnemyManager.Instance();

@@ -17,10 +17,10 @@ public class MessageBox : BasePanel {
 	public exSpriteFont textTitle;
 	public exSpriteFont textDescription;
 	
-	private ICallable yesFunc;
-	private ICallable okFunc;
-	private ICallable midFunc;
-	private ICallable noFunc;
+	private System.Action yesFunc;
+	private System.Action okFunc;
+	private System.Action midFunc;
+	private System.Action noFunc;
 	
 	public WrapText wrapText;
 	
@@ -50,7 +50,7 @@ public class MessageBox : BasePanel {
 	/// </summary>
 	public virtual void  MidFunc (){
 		HideMenu();		
-		midFunc.Call(new object[0]);
+		midFunc();
 	}
 
 	/// <summary>
@@ -58,13 +58,13 @@ public class MessageBox : BasePanel {
 	/// </summary>
 	public virtual void  YesFunc (){
 		HideMenu();		
-		yesFunc.Call(new object[0]);
+		yesFunc();
 	}
 	public virtual void  NoFunc (){
 		HideMenu();		
 		
 		if (noFunc != null)
-			noFunc.Call(new object[0]);
+			noFunc();
 	}
 	
 	/// <summary>
@@ -81,7 +81,7 @@ public class MessageBox : BasePanel {
 			ShowMessage(m.title,m.message,m.yesFunc,m.midFunc,m.noFunc);
 	}
 	
-	public virtual void  ShowOkMessage (string _title,string _message,ICallable _okFunc){
+	public virtual void  ShowOkMessage (string _title,string _message,System.Action _okFunc){
 		ShowMenu();
 		textTitle.text = _title;
 		textDescription.text = _message;
@@ -97,7 +97,7 @@ public class MessageBox : BasePanel {
 		okFunc = _okFunc;
 	}
 	
-	public virtual void  ShowYNMessage (string _title,string _message,ICallable _yesFunc,ICallable _noFunc){
+	public virtual void  ShowYNMessage (string _title,string _message,System.Action _yesFunc,System.Action _noFunc){
 		ShowMenu();
 		textTitle.text = _title;
 		textDescription.text = _message;
@@ -117,7 +117,7 @@ public class MessageBox : BasePanel {
 	}
 	
 	
-	public virtual void  ShowMessage (string _title,string _message,ICallable _yesFunc,ICallable _midFunc,ICallable _noFunc){
+	public virtual void  ShowMessage (string _title,string _message,System.Action _yesFunc,System.Action _midFunc,System.Action _noFunc){
 		ShowMenu();
 		textTitle.text = _title;
 		textDescription.text = _message;
@@ -167,7 +167,7 @@ public class MessageBox : BasePanel {
 
 		// Cleared after the call so the ok callback runs once, not on every later hide.
 		if (okFunc != null){
-			okFunc.Call(new object[0]);
+			okFunc();
 			okFunc = null;
 		}
 			

@@ -38,7 +38,7 @@ public class PresentMenu : BasePanel
         // Each button gets its own closure from PresentFunction, so it keeps its own index. A
         // lambda written directly in this loop would capture the shared loop variable num, and
         // every button would see its final value of 6.
-        scrollingList.afterSetIndexFunc = new ActionCallable(AfterScrolling);
+        scrollingList.afterSetIndexFunc = AfterScrolling;
         for (num = 0; num < MAX_PRESENT_NUM; num++)
             presentButtons[num].releaseFunc = PresentFunction(num);
     }
@@ -49,13 +49,13 @@ public class PresentMenu : BasePanel
         presentMenu = this;
         base.Start();
         presentMenu.Init();
-        leftButton.releaseFunc = new ActionCallable(Left);
-        rightButton.releaseFunc = new ActionCallable(Right);
+        leftButton.releaseFunc = Left;
+        rightButton.releaseFunc = Right;
     }
 
-    ICallable PresentFunction(int btnIndex)
+    Action PresentFunction(int btnIndex)
     {
-        return new ActionCallable(delegate()
+        return (delegate()
         {
             GetPresent(btnIndex);
         });
@@ -90,7 +90,7 @@ public class PresentMenu : BasePanel
         }
     }
 
-    public override void ShowMenuWithIndex(int _index)
+    public virtual void ShowMenuWithIndex(int _index)
     {
         PresentMenu presentMenu;
         presentMenu = this;
@@ -105,7 +105,7 @@ public class PresentMenu : BasePanel
         }
     }
 
-    public override void ShowMenuWithRandom()
+    public virtual void ShowMenuWithRandom()
     {
         PresentMenu presentMenu;
         int num;
@@ -145,7 +145,7 @@ public class PresentMenu : BasePanel
         TutorialManager.Instance().CheckTutorialDeparture();
     }
 
-    public override int GetPresentNum()
+    public virtual int GetPresentNum()
     {
         PresentMenu presentMenu;
         int presentGotNum;
@@ -162,7 +162,7 @@ public class PresentMenu : BasePanel
         return presentGotNum;
     }
 
-    public override int GetPresentGotNum()
+    public virtual int GetPresentGotNum()
     {
         bool got;
         PresentMenu presentMenu;
@@ -180,7 +180,7 @@ public class PresentMenu : BasePanel
         return presentGotNum;
     }
 
-    public override bool GetShipPresentGot()
+    public virtual bool GetShipPresentGot()
     {
         PresentMenu presentMenu;
         presentMenu = this;
@@ -188,7 +188,7 @@ public class PresentMenu : BasePanel
         return presentMenu.presentGot[SHIP_PRESENT_INDEX];
     }
 
-    public override bool GetCatPresentGot()
+    public virtual bool GetCatPresentGot()
     {
         PresentMenu presentMenu;
         presentMenu = this;
@@ -317,7 +317,7 @@ public class PresentMenu : BasePanel
         }
     }
 
-    public override void  PresentGot(int _index)
+    public virtual void  PresentGot(int _index)
     {
         PresentMenu presentMenu;
         MenuSystem menuSystem;
@@ -350,13 +350,13 @@ public class PresentMenu : BasePanel
         {
             // For this pack, the cats are drawn only after the player dismisses the OK message,
             // which passes GetThreeRandomCats as its callback.
-            MessageManager.Instance().AddOKMessage("恭喜您！", "您获得了以下物品：\n" + presentText[_index].text, new ActionCallable(GetThreeRandomCats));
+            MessageManager.Instance().AddOKMessage("恭喜您！", "您获得了以下物品：\n" + presentText[_index].text, GetThreeRandomCats);
         }
         else if (num2 == 3)
         {
             // The message is queued first, but the fish, coins and items below are granted right
             // away. The cats still wait for OK.
-            MessageManager.Instance().AddOKMessage("恭喜您！", "您获得了以下物品：\n" + presentText[_index].text, new ActionCallable(GetThreeRandomCats));
+            MessageManager.Instance().AddOKMessage("恭喜您！", "您获得了以下物品：\n" + presentText[_index].text, GetThreeRandomCats);
             database.AddFish(200);
             database.AddCoins(30000);
             itemManager.AddItemToBag(database.GetItemData("ITEM_1").item, 15);
@@ -402,7 +402,7 @@ public class PresentMenu : BasePanel
         // each further reveal, and the direct call below draws the first one.
         menuSystem.slotPanel.isTenGacha = true;
         menuSystem.slotPanel.times = 3;
-        menuSystem.slotPanel.showNewItemFunc = new ActionCallable(GetRandomCat);
+        menuSystem.slotPanel.showNewItemFunc = GetRandomCat;
         presentMenu.GetRandomCat();
     }
 

@@ -11,9 +11,9 @@ public class Rank
 	public int point;
 	
 	/// <summary>
-	/// Unity's serializer skips interface-typed fields, so this is never saved.
+	/// Delegate fields are not serialized, so this is never saved.
 	/// </summary>
-	public ICallable func;
+	public Action func;
 	
 	public bool bonus;
 	

@@ -46,7 +46,7 @@ public class ReadyMenu : GameMenu
 	public DailyMissionPanel dailyMissionPanel;
 	public SubshipMenu subshipMenu;
 	public PresentMenu presentMenu;
-	public OptionPanel optionMenu;
+	public OptionMenu optionMenu;
 	
 	public CatSlotMenu slotMenu;
 	

@@ -46,7 +46,7 @@ public class ReadyPanel : BasePanel
     /// ITEM_3 is checked before ITEM_2 and nothing is charged unless both pass, so a failure never
     /// leaves one item bought.
     /// </summary>
-    public override void CheckSkills()
+    public virtual void CheckSkills()
     {
     	bool enough = CheckItem("ITEM_3");
     	if (enough == true)
@@ -71,7 +71,7 @@ public class ReadyPanel : BasePanel
     	
     }
     
-    public override void GoToGame()
+    public virtual void GoToGame()
     {
     	{
     		AudioManager audioManager = AudioManager.Instance();
@@ -249,7 +249,7 @@ public class ReadyPanel : BasePanel
 		}
     }
     
-    public override void UpdateMissionText()
+    public virtual void UpdateMissionText()
     {
     	textMission.text = MissionManager.Instance().GetCurMissionDescription();
     	textReward.text = string.Format("+{0} {1}", MissionManager.Instance().GetCurMission().exp, Language.Get("EXP", "Menu"));
@@ -279,12 +279,12 @@ public class ReadyPanel : BasePanel
     	InputManager.Instance().RemoveBackFunction(HideMenu);
     }
     
-    public override void Hide()
+    public virtual void Hide()
     {
     	this.gameObject.SetActive(false);
     }
     
-    public override void HideImmediately()
+    public virtual void HideImmediately()
     {
 		var pos = transform.localPosition;
 		pos.y = 1200;

@@ -352,7 +352,7 @@ public class ResultMenu : MonoBehaviour {
 		// menu.
 		menu.actionList = new System.Collections.Generic.Queue<System.Func<bool>>();
 		menu.actionList.Enqueue(gm.GotoBase);
-		menu.actionList.Enqueue(menu.readyMenu.SlideToCatMenu);
+		menu.actionList.Enqueue(() => { menu.readyMenu.SlideToCatMenu(); return true; });
 		StartCoroutine(menu.PerformActions());
 	}
 	
