@@ -13,7 +13,7 @@ public class Rank
 	/// <summary>
 	/// Delegate fields are not serialized, so this is never saved.
 	/// </summary>
-	public Action func;
+	[System.Xml.Serialization.XmlIgnore] public Action func;
 	
 	public bool bonus;
 	

@@ -1,0 +1,93 @@
+// Stands in for Prime31's Google Play billing plug-in: a store that answers unpaid (only a test may switch on paid answers).
+#pragma warning disable 67
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Prime31 {
+	public static class Utils {
+		public static void logObject (object obj) {
+			System.Collections.IEnumerable list = obj as System.Collections.IEnumerable;
+			if (list == null || obj is string) {
+				Debug.Log(obj);
+				return;
+			}
+			List<string> items = new List<string>();
+			foreach (object o in list)
+				items.Add(o == null ? "null" : o.ToString());
+			Debug.Log("[" + string.Join(", ", items) + "]");
+		}
+	}
+
+	public class GooglePurchase {
+		public enum GooglePurchaseState { Purchased, Canceled, Refunded }
+		public string productId;
+		public string orderId;
+		public GooglePurchaseState purchaseState;
+		public override string ToString () { return "<GooglePurchase> productId: " + productId + ", state: " + purchaseState; }
+	}
+
+	public class GoogleSkuInfo {
+		public string productId;
+		public string title;
+		public string price;
+		public override string ToString () { return "<GoogleSkuInfo> productId: " + productId + ", price: " + price; }
+	}
+
+	public static class GoogleIABManager {
+		public static event Action billingSupportedEvent;
+		public static event Action<string> billingNotSupportedEvent;
+		public static event Action<List<GooglePurchase>, List<GoogleSkuInfo>> queryInventorySucceededEvent;
+		public static event Action<string> queryInventoryFailedEvent;
+		public static event Action<string, string> purchaseCompleteAwaitingVerificationEvent;
+		public static event Action<GooglePurchase> purchaseSucceededEvent;
+		public static event Action<string> purchaseFailedEvent;
+		public static event Action<GooglePurchase> consumePurchaseSucceededEvent;
+		public static event Action<string> consumePurchaseFailedEvent;
+
+		internal static void BillingSupported () { if (billingSupportedEvent != null) billingSupportedEvent(); }
+		internal static void InventoryQueried (List<GooglePurchase> p, List<GoogleSkuInfo> s) { if (queryInventorySucceededEvent != null) queryInventorySucceededEvent(p, s); }
+		internal static void PurchaseSucceeded (GooglePurchase p) { if (purchaseSucceededEvent != null) purchaseSucceededEvent(p); }
+		internal static void PurchaseFailed (string e) { if (purchaseFailedEvent != null) purchaseFailedEvent(e); }
+		internal static void ConsumeSucceeded (GooglePurchase p) { if (consumePurchaseSucceededEvent != null) consumePurchaseSucceededEvent(p); }
+		internal static void ConsumeFailed (string e) { if (consumePurchaseFailedEvent != null) consumePurchaseFailedEvent(e); }
+	}
+
+	public static class GoogleIAB {
+		// Only a test sets this: then purchases succeed. Nothing in the game does.
+		public static bool testPaid;
+		static readonly string[] prices = { "$0.99", "$1.99", "$4.99", "$9.99", "$19.99", "$49.99" };
+		static readonly List<GooglePurchase> owned = new List<GooglePurchase>();
+
+		static GoogleIAB () { Host.Cleared += () => { testPaid = false; owned.Clear(); }; }
+
+		public static void init (string publicKey) { GoogleIABManager.BillingSupported(); }
+
+		public static void queryInventory (string[] skus) {
+			List<GoogleSkuInfo> infos = new List<GoogleSkuInfo>();
+			for (int i = 0; i < skus.Length; i++)
+				infos.Add(new GoogleSkuInfo { productId = skus[i], title = skus[i], price = prices[Math.Min(i, prices.Length - 1)] });
+			GoogleIABManager.InventoryQueried(new List<GooglePurchase>(owned), infos);
+		}
+
+		public static void purchaseProduct (string sku) {
+			if (!testPaid) {
+				GoogleIABManager.PurchaseFailed("Purchase of " + sku + " failed: payment declined");
+				return;
+			}
+			GooglePurchase p = new GooglePurchase { productId = sku, orderId = "TEST." + (owned.Count + 1), purchaseState = GooglePurchase.GooglePurchaseState.Purchased };
+			owned.Add(p);
+			GoogleIABManager.PurchaseSucceeded(p);
+		}
+
+		public static void consumeProduct (string sku) {
+			GooglePurchase p = owned.Find(x => x.productId == sku);
+			if (p == null) {
+				GoogleIABManager.ConsumeFailed("Item not owned: " + sku);
+				return;
+			}
+			owned.Remove(p);
+			GoogleIABManager.ConsumeSucceeded(p);
+		}
+	}
+}
