@@ -45,8 +45,13 @@ public class Program
 		Host.Clear();
 		Host.BeginScene();
 		
+		roots.Clear();
 		foreach(Type t in managers)
-			new GameObject(t.Name).AddComponent(t);
+		{
+			GameObject manager = new GameObject(t.Name);
+			manager.AddComponent(t);
+			roots.Add(manager);
+		}
 		
 		GameObject cam = new GameObject("Main Camera");
 		cam.tag = "MainCamera";
@@ -62,6 +67,7 @@ public class Program
 			GameObject menu = new GameObject(t.Name);
 			menu.AddComponent(t);
 			menu.SetActive(false);
+			roots.Add(menu);
 		}
 		
 		Database db = Database.Instance();
@@ -71,11 +77,136 @@ public class Program
 		db.levelExp = XmlSaver.Load<int[]>("LevelExp");
 		db.levelBonus = XmlSaver.Load<LevelBonus[]>("LevelBonus");
 		db.items = XmlSaver.Load<Item[]>("Items");
-		WeaponManager.Instance().weapons = XmlSaver.Load<Weapon[]>("Cats");
-		EnemyManager.Instance().levels = XmlSaver.Load<Level[]>("Levels");
+		
+		WeaponManager wm = WeaponManager.Instance();
+		wm.weapons = XmlSaver.Load<Weapon[]>("Cats");
+		CatUpgradePanel upgradePanel = Get<CatUpgradePanel>();
+		for(int i = 0; i < wm.weapons.Length; i++)
+			wm.weapons[i].upgradeMenu = Child<Transform>(upgradePanel, "upgrade" + i).gameObject;
+		upgradePanel.upgradeBtn = Child<CustomButton>(upgradePanel, "upgradeBtn");
+		upgradePanel.upgradeBtn.gameObject.AddComponent(typeof(MenuButton));
+		
+		EnemyManager em = EnemyManager.Instance();
+		em.levels = XmlSaver.Load<Level[]>("Levels");
+		em.levelPreview = new exSprite[] { Child<exSprite>(em, "levelPreview") };
+		
+		Clips(AudioManager.Instance());
+		GameManager gm = GameManager.Instance();
+		Clips(gm);
+		gm.bgm = gm.gameObject.AddComponent<AudioSource>();
+		
+		// The ship: hurt by what crashes into it, with its fire cannon.
+		PlayerController pc = PlayerController.Instance();
+		pc.tag = "Player";
+		pc.gameObject.AddComponent<BoxCollider>().size = new Vector3(160, 80, 10);
+		FireCannonController cannon = Child<FireCannonController>(pc, "skill");
+		cannon.baseDamage = 50;
+		cannon.baseFireInterval = 3;
+		cannon.baseRangeWidth = 300;
+		cannon.baseRangeLength = 1200;
+		cannon.ship = cannon.gameObject;
+		pc.skill = cannon;
+		
+		// The in-game texts and buttons are drawn by the in-game UI.
+		InGameUI ui = Get<InGameUI>();
+		ScoreManager sm = ScoreManager.Instance();
+		sm.distanceText = Child<exSpriteFont>(ui, "distanceText");
+		sm.scoreText = Child<exSpriteFont>(ui, "scoreText");
+		sm.coinsText = Child<exSpriteFont>(ui, "coinsText");
+		sm.chainText = Child<exSpriteFont>(ui, "chainText");
+		gm.pauseBtn = Child<CustomButton>(ui, "pauseBtn");
+		gm.skillBtn = Child<CustomButton>(ui, "skillBtn");
+		em.enemyWarning = Child<EnemyWarning>(ui, "enemyWarning");
+		Transform prefabs = GameManager.NewHolder("Prefabs", null);
+		ui.chestPrefab = GameManager.NewObject("Chest", prefabs, typeof(DropChestAnimHandler));
+		db.boomCoins = GameManager.NewEffect("CoinBurst", prefabs, 0.5f);
+		
+		// One team bar and one ship board serve every menu that names one.
+		ReadyMenu rm = Get<ReadyMenu>();
+		ReadyPanel rp = Get<ReadyPanel>();
+		BaseMenu bm = Get<BaseMenu>();
+		rp.catTeamBar = rm.catTeamBar = bm.catTeamBar = Child<CatTeamBar>(rp, "catTeamBar");
+		rp.catSelectBar = bm.catSelectBar = rp.catTeamBar.catSelectBar = Child<CatSelectBar>(rp.catTeamBar, "catSelectBar");
+		rm.shipSelectBoard = Child<ShipSelectBoard>(rm, "shipSelectBoard");
+		bm.shipBoard = Get<ShipBuyMenu>().shipBoard = Get<ShopMenu>().shipBoard = rm.shipSelectBoard;
+		rp.scrollingList = Child<ScrollingBlockList>(rp, "scrollingList");
+		rp.scrollingList.blockNum = 2;
+		
+		// The six present packs.
+		PresentMenu pm = Get<PresentMenu>();
+		pm.scrollingList = Child<ScrollingBlockList>(pm, "scrollingList");
+		pm.scrollingList.blockNum = presents.Length;
+		pm.presentButtons = new CustomButton[presents.Length];
+		pm.presentGotButtons = new GameObject[presents.Length];
+		pm.presentText = new exSpriteFont[presents.Length];
+		for(int i = 0; i < presents.Length; i++)
+		{
+			Transform pack = Child<Transform>(pm.scrollingList, "pack" + i);
+			pack.localPosition = new Vector3(960 * i, 0, 0);
+			pm.presentText[i] = Child<exSpriteFont>(pack, "text");
+			pm.presentText[i].text = presents[i];
+			pm.presentButtons[i] = Child<CustomButton>(pack, "buyBtn");
+			pm.presentGotButtons[i] = Child<Transform>(pack, "gotBtn").gameObject;
+		}
+		
+		MessageBox mb = Get<MessageBox>();
+		mb.textDescription = Child<exSpriteFont>(mb, "textDescription");
+		mb.wrapText = mb.textDescription.gameObject.AddComponent<WrapText>();
 		
 		Host.EndScene();
 		
+		TutorialManager tm = TutorialManager.Instance();
+		tm.flows = new TutorialFlow[] { Flow<TutorialDeparture>(tm), Flow<TutorialFlow>(tm, rm.catsBtn, upgradePanel.upgradeBtn),
+			Flow<TutorialSlotCat>(tm), Flow<TutorialFlow>(tm, rm.shipsBtn), Flow<TutorialFlow>(tm, rm.presentBtn, pm.presentButtons[0]),
+			Flow<TutorialFlow>(tm, rm.itemBtn), Flow<TutorialFlow>(tm, rm.catsBtn), Flow<TutorialSelectNewCat>(tm) };
+		
 		title.GetComponent<TitleMenu>().ShowMenu();
+	}
+	
+	static string[] presents = {
+		"火焰炮 x5\n护盾 x5",
+		"小鱼干 x50\n金币 x50000\n磁铁 x2\n加速 x2\n护盾 x5",
+		"3只猫咪",
+		"小鱼干 x200\n金币 x30000\n火焰炮 x15\n3只猫咪",
+		"渔船\n小鱼干 x300\n火焰炮 x30\n护盾 x10",
+		"小鱼干 x500\n火焰炮 x10\n护盾 x10"
+	};
+	
+	static System.Collections.Generic.List<GameObject> roots = new System.Collections.Generic.List<GameObject>();
+	
+	static T Get<T> () where T : Component
+	{
+		return roots.Find(g => g.GetComponent<T>() != null).GetComponent<T>();
+	}
+	
+	static T Child<T> (Component parent, string name) where T : Component
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go.GetComponent<T>() ?? (T)go.AddComponent(typeof(T));
+	}
+	
+	/// <summary>
+	/// A tutorial flow; a plain one points at the buttons given, one stage each.
+	/// </summary>
+	static TutorialFlow Flow<T> (TutorialManager tm, params CustomButton[] targets) where T : TutorialFlow
+	{
+		T flow = Child<T>(tm, typeof(T).Name);
+		flow.targets = Array.ConvertAll(targets, b => b.gameObject);
+		return flow;
+	}
+	
+	/// <summary>
+	/// Audio clips are names here.
+	/// </summary>
+	static void Clips (object script)
+	{
+		foreach(FieldInfo f in script.GetType().GetFields())
+		{
+			if(f.FieldType == typeof(AudioClip))
+				f.SetValue(script, new AudioClip(f.Name));
+			else if(f.FieldType == typeof(AudioClip[]))
+				f.SetValue(script, new AudioClip[] { new AudioClip(f.Name + "0"), new AudioClip(f.Name + "1") });
+		}
 	}
 }

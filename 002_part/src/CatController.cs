@@ -9,8 +9,8 @@ public class CatController : MonoBehaviour
 {
 	public WeaponType weaponType;
 	public HurtType hurtType = HurtType.Shell;
-	public float baseDamage = 20;
-	public float damagePerLevel = 5;
+	public float baseDamage = 40;
+	public float damagePerLevel = 10;
 	public float interval = 1;
 	
 	public GameObject shellPrefab;

@@ -13,6 +13,11 @@ public class CatTeamBar : MonoBehaviour
 	
 	bool locked;
 	
+	public virtual void Awake ()
+	{
+		catSelectBar.gameObject.SetActive(false);
+	}
+	
 	public virtual void SetLock (bool _locked)
 	{
 		locked = _locked;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 /// <summary>
 /// The cats menu: the list of the cats (slotList), the chosen cat's upgrade panel and the way to
@@ -25,8 +26,15 @@ public class CatsMenu : GameMenu
 		InputManager.Instance().AddBackFunction(BackToReadyMenu);
 		
 		slotList.UpdateList();
+		StartCoroutine(ShowCurCat());
+	}
+	
+	// The menu opens on an owned cat: the one last shown, else the first. It waits a frame for the
+	// controller's Start, which sets its index to 0.
+	IEnumerator ShowCurCat ()
+	{
+		yield return null;
 		
-		// The menu opens on an owned cat: the one last shown, else the first.
 		CatsMenuController controller = slotList.controller;
 		for(int i = 0; i < slotList.catsInfoList.Length && !slotList.catsInfoList[controller.curIndex].HasBought(); i++)
 			controller.curIndex = i;

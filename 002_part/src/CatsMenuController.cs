@@ -55,7 +55,7 @@ public class CatsMenuController : CustomButton {
 		}
 	}
 	
-	public override bool IsSwithCatInCatMenuController (){
+	public virtual bool IsSwithCatInCatMenuController (){
 		return releaseTap;
 	}
 	
@@ -68,7 +68,7 @@ public class CatsMenuController : CustomButton {
 		touchPos = Input.mousePosition;
 	}
 	
-	public override void UpdateList(){
+	public virtual void UpdateList(){
 		Vector3 localPos = new Vector3 ();
 		localPos = catsList.transform.localPosition;
 		if (curIndex < 0) {

@@ -34,8 +34,7 @@ public class ConfigHelper : MonoBehaviour
 	
 	void LoadConfig ()
 	{
-		TextAsset text = Resources.Load("ServerConfig") as TextAsset;
-		config = XmlSaver.DeserializeObject(text.text, typeof(ServerConfig)) as ServerConfig;
+		config = XmlSaver.Load<ServerConfig>("ServerConfig");
 		
 		// The share buttons show only once the server has given the app url.
 		PlayerPrefs.SetString("app_url", config.appUrl);

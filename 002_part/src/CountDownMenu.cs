@@ -21,11 +21,15 @@ public class CountDownMenu : MonoBehaviour
 	
 	public virtual void HideMenu ()
 	{
+		toggle = 0;
 		gameObject.SetActive(false);
 	}
 	
 	public virtual void Update ()
 	{
+		if (toggle <= 0)
+			return;
+		
 		toggle -= Time.unscaledDeltaTime;
 		if (toggle <= 0)
 		{

@@ -48,17 +48,5 @@ public class CustomButton : MonoBehaviour {
 		if(releaseFunc != null)
 			releaseFunc();
 	}
-	
-	/// <summary>
-	/// Buttons that scroll a list (the cats menu) move it here; a plain button has none.
-	/// </summary>
-	public virtual void UpdateList () {
-	}
-	
-	/// <summary>
-	/// Whether the last release switched the cat shown in the cats menu; a plain button never does.
-	/// </summary>
-	public virtual bool IsSwithCatInCatMenuController () {
-		return false;
-	}
+
 }

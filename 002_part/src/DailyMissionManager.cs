@@ -24,8 +24,7 @@ public class DailyMissionManager : MonoBehaviour
 	
 	public virtual void Awake ()
 	{
-		TextAsset text = Resources.Load("DailyMission") as TextAsset;
-		dailyMissionRewardConfig = XmlSaver.DeserializeObject(text.text, typeof(DailyMissionRewardConfig)) as DailyMissionRewardConfig;
+		dailyMissionRewardConfig = XmlSaver.Load<DailyMissionRewardConfig>("DailyMission");
 		missionList = dailyMissionRewardConfig.missions;
 		CheckDate();
 	}

@@ -26,7 +26,7 @@ public class EnemyManager : MonoBehaviour
 	public float spawnHeight = 250;
 	public float screenHalfWidth = 480;
 	public float bossStopDist = 700;
-	public float bossAttackInterval = 3;
+	public float bossAttackInterval = 4;
 	public int bossAttackDamage = 15;
 	// km between one round of the waves and the next, and how much harder each round is.
 	public float roundGap = 20;
@@ -43,6 +43,7 @@ public class EnemyManager : MonoBehaviour
 	float roundStart;
 	float nextBalloon;
 	Enemy boss;
+	int bossDamage;
 	float bossToggle;
 	
 	public static EnemyManager Instance() {
@@ -156,7 +157,7 @@ public class EnemyManager : MonoBehaviour
 		{
 			bossToggle = 0;
 			DamageExplosion blast = ((GameObject)Instantiate(blastPrefab, player.transform.position, Quaternion.identity)).GetComponent(typeof(DamageExplosion)) as DamageExplosion;
-			blast.damage = bossAttackDamage * (1 + round);
+			blast.damage = bossDamage;
 		}
 	}
 	
@@ -184,7 +185,10 @@ public class EnemyManager : MonoBehaviour
 			enemies.Add(ene);
 			
 			if (_wave.boss)
+			{
 				boss = ene;
+				bossDamage = bossAttackDamage * (1 + round);
+			}
 		}
 	}
 	

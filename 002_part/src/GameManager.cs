@@ -136,18 +136,6 @@ public class GameManager : MonoBehaviour
 		}
 		InputManager.Instance().equipSlots = slots;
 		
-		// The stage's items in the bag are used on departure.
-		ItemManager im = ItemManager.Instance();
-		for (int i = 0; i < im.itemsUsedInLevel.Count; i++)
-		{
-			Item item = im.itemsUsedInLevel[i];
-			if (im.GetItemNumInBag(item) > 0)
-			{
-				im.DeleteMultiItemsFromBag(item, 1);
-				player.UseItem(item.itemID);
-			}
-		}
-		
 		InputManager.Instance().ClearBackFunction();
 		InputManager.Instance().AddBackFunction(GamePause);
 		

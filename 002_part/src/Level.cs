@@ -2,9 +2,9 @@ using System;
 using System.Xml.Serialization;
 
 /// <summary>
-/// A stage (data file Resources/Levels): its bonuses, the items bought for it before departure,
-/// the waves of enemies met along the way, its missions, and the ship and cats it may impose as
-/// JSON objects ("" = the player's own).
+/// A stage (data file Resources/Levels): its bonuses, the items it needs aboard (bought before
+/// departure when none is in the bag), the waves of enemies met along the way, its missions, and
+/// the ship and cats it may impose as JSON objects ("" = the player's own).
 /// </summary>
 [Serializable]
 public class Level

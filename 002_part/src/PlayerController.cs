@@ -11,7 +11,7 @@ public class PlayerController : MonoBehaviour
 	static PlayerController instance;
 	
 	public float speed = 300;
-	public float unitsPerKm = 100;
+	public float unitsPerKm = 150;
 	// The camera looks this far ahead of the ship.
 	public float cameraOffset = 300;
 	public int baseArmor = 100;
@@ -19,7 +19,6 @@ public class PlayerController : MonoBehaviour
 	// What an enemy crashing into the ship takes from the armor, at least.
 	public int crashDamage = 20;
 	public float slotSpacing = 80;
-	public float boostTime = 3;
 	public ShipSkill skill;
 	
 	[HideInInspector] public EquipSlot[] equipSlots = new EquipSlot[0];
@@ -27,10 +26,8 @@ public class PlayerController : MonoBehaviour
 	[HideInInspector] public bool bossBattle;
 	[HideInInspector] public float armor;
 	[HideInInspector] public int maxArmor;
-	[HideInInspector] public int shieldHits;
 	
 	bool running;
-	float boost;
 	Vector3 homePos;
 	
 	public static PlayerController Instance() {
@@ -58,8 +55,6 @@ public class PlayerController : MonoBehaviour
 		alive = true;
 		running = true;
 		bossBattle = false;
-		boost = 0;
-		shieldHits = 0;
 		MenuSystem.Instance().inGameUI.SetArmorValue(1);
 		
 		if (skill != null)
@@ -93,18 +88,6 @@ public class PlayerController : MonoBehaviour
 		return equipSlots;
 	}
 	
-	/// <summary>
-	/// A stage's item taken on departure: the boost (ITEM_3) sprints, the shield (ITEM_0) holds
-	/// off one hit. The magnet (ITEM_2) has nothing to draw: coins come at each kill.
-	/// </summary>
-	public virtual void UseItem (string _itemID)
-	{
-		if (_itemID == "ITEM_3")
-			boost = boostTime;
-		else if (_itemID == "ITEM_0")
-			shieldHits++;
-	}
-	
 	public virtual void Update ()
 	{
 		if (!alive)
@@ -112,14 +95,8 @@ public class PlayerController : MonoBehaviour
 		
 		if (running && !bossBattle)
 		{
-			float s = speed;
-			if (boost > 0)
-			{
-				boost -= TimerController.deltaTime;
-				s = speed * 3;
-			}
 			Vector3 pos = transform.position;
-			pos.x += s * TimerController.deltaTime;
+			pos.x += speed * TimerController.deltaTime;
 			transform.position = pos;
 		}
 		
@@ -137,12 +114,6 @@ public class PlayerController : MonoBehaviour
 	{
 		if (!alive || Time.timeScale == 0)
 			return;
-		
-		if (shieldHits > 0)
-		{
-			shieldHits--;
-			return;
-		}
 		
 		armor -= _damage;
 		MenuSystem.Instance().inGameUI.SetArmorValue(armor / maxArmor);

@@ -19,7 +19,8 @@ public class TipBar : MonoBehaviour
 		if(icons != null)
 		{
 			for(int n = 0; n < icons.Length; n++)
-				icons[n].SetActive(n == i);
+				if(icons[n] != null)
+					icons[n].SetActive(n == i);
 		}
 	}
 	
