@@ -27,8 +27,6 @@ public class exSprite : exSpriteBase {
 }
 
 public class exSpriteFont : exSpriteBase, ITextSource {
-	public Color topColor = Color.white;
-	public Color botColor = Color.white;
 	string text_ = "";
 	public string text {
 		get { return text_; }
