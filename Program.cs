@@ -83,6 +83,7 @@ public class Program
 		CatUpgradePanel upgradePanel = Get<CatUpgradePanel>();
 		for(int i = 0; i < wm.weapons.Length; i++)
 			wm.weapons[i].upgradeMenu = Child<Transform>(upgradePanel, "upgrade" + i).gameObject;
+		wm.weapons[(int)WeaponType.RichCat].upgradeMenu.AddComponent<RichCatPreview>();
 		upgradePanel.upgradeBtn = Child<CustomButton>(upgradePanel, "upgradeBtn");
 		upgradePanel.upgradeBtn.gameObject.AddComponent(typeof(MenuButton));
 		
@@ -117,9 +118,36 @@ public class Program
 		gm.pauseBtn = Child<CustomButton>(ui, "pauseBtn");
 		gm.skillBtn = Child<CustomButton>(ui, "skillBtn");
 		em.enemyWarning = Child<EnemyWarning>(ui, "enemyWarning");
+		
+		// The in-game map bar (the way to the boss at 40 km), the skill's charge, a cloud drifting by.
+		MapProgress map = Child<MapProgress>(ui, "mapProgress");
+		map.player = pc.transform;
+		map.start = map.mapStart = map.transform;
+		(map.end = Child<Transform>(map, "end")).localPosition = new Vector3(6000, 0, 0);
+		(map.mapEnd = Child<Transform>(map, "mapEnd")).localPosition = new Vector3(300, 0, 0);
+		cannon.energyPoints = new EnergyPoint[3];
+		for(int i = 0; i < 3; i++)
+		{
+			cannon.energyPoints[i] = Child<EnergyPoint>(ui, "energy" + i);
+			cannon.energyPoints[i].point = Child<exSprite>(cannon.energyPoints[i], "point");
+			cannon.energyPoints[i].point.gameObject.AddComponent<Renderer>();
+		}
+		Cloud cloud = Child<Cloud>(ui, "cloud");
+		cloud.myTransform = cloud.transform;
+		cloud.speed = -40;
+		cloud.loop = true;
+		(cloud.start = Child<Transform>(ui, "cloudStart")).localPosition = new Vector3(-700, 0, 0);
+		(cloud.end = Child<Transform>(ui, "cloudEnd")).localPosition = new Vector3(700, 0, 0);
 		Transform prefabs = GameManager.NewHolder("Prefabs", null);
 		ui.chestPrefab = GameManager.NewObject("Chest", prefabs, typeof(DropChestAnimHandler));
 		db.boomCoins = GameManager.NewEffect("CoinBurst", prefabs, 0.5f);
+		
+		// The mission row that the mission boards copy; its grade is a sprite.
+		MissionItem missionItem = GameManager.NewObject("MissionItem", prefabs, typeof(MissionItem)).GetComponent<MissionItem>();
+		missionItem.grade = Child<exSpriteAnimation>(missionItem, "grade");
+		missionItem.grade.gameObject.AddComponent<exSprite>();
+		(Get<DailyLevelResultMenu>().missionBoard = Child<MissionBoard>(Get<DailyLevelResultMenu>(), "missionBoard")).missionItemPrefab = missionItem.gameObject;
+		(Get<PauseMenu>().missionBoard = Child<MissionBoard>(Get<PauseMenu>(), "missionBoard")).missionItemPrefab = missionItem.gameObject;
 		
 		// One team bar and one ship board serve every menu that names one.
 		ReadyMenu rm = Get<ReadyMenu>();
@@ -149,11 +177,61 @@ public class Program
 			pm.presentGotButtons[i] = Child<Transform>(pack, "gotBtn").gameObject;
 		}
 		
+		// The shop's packs, and the menus it checks on closing.
+		ShopMenu shop = Get<ShopMenu>();
+		shop.catsMenu = Get<CatsMenu>().gameObject;
+		shop.shipBuyMenu = Get<ShipBuyMenu>().gameObject;
+		shop.shipUpgradeMenu = Get<ShipUpgradeMenu>().gameObject;
+		shop.shopItems = new ShopPack[] { Pack(shop, "coins_pack", 60000, 0), Pack(shop, "fish_pack", 0, 60) };
+		
+		// The stage map: a button for each stage on the map panel, the map menu's stages in a row.
+		MapPanel mapPanel = Get<MapPanel>();
+		MapMenu mapMenu = Get<MapMenu>();
+		MapSelect mapSelect = mapMenu.mapSelect = Child<MapSelect>(mapMenu, "mapSelect");
+		mapSelect.target = Child<Transform>(mapSelect, "target");
+		for(int i = 0; i < em.levels.Length; i++)
+		{
+			Child<CustomButton>(mapPanel, "stage" + i).gameObject.AddComponent<MapButon>().stageIndex = i;
+			MapLevel mapLevel = Child<MapLevel>(mapSelect.target, "level" + i);
+			mapLevel.stageIndex = i;
+			mapLevel.transform.localPosition = new Vector3(400 * i, 0, 0);
+		}
+		// Reset runs in the editor, on the map shown.
+		mapMenu.gameObject.SetActive(true);
+		mapSelect.Reset();
+		mapMenu.gameObject.SetActive(false);
+		MapParellax parellax = Child<MapParellax>(mapMenu, "background");
+		parellax.target = mapSelect.target;
+		parellax.factor = 0.5f;
+		parellax.Reset();
+		
 		MessageBox mb = Get<MessageBox>();
 		mb.textDescription = Child<exSpriteFont>(mb, "textDescription");
 		mb.wrapText = mb.textDescription.gameObject.AddComponent<WrapText>();
+		mb.textYes = Child<exSpriteFont>(mb.yesBtn = Child<CustomButton>(mb, "yesBtn"), "text");
+		mb.textNo = Child<exSpriteFont>(mb.noBtn = Child<CustomButton>(mb, "noBtn"), "text");
+		mb.textOK = Child<exSpriteFont>(mb.okBtn = Child<CustomButton>(mb, "okBtn"), "text");
+		mb.textOK.text = "OK";
+		mb.textMid = Child<exSpriteFont>(mb.midBtn = Child<CustomButton>(mb, "midBtn"), "text");
+		
+		Get<Tips>().tapInterval = 1;
+		
+		// The option check boxes are buttons themselves.
+		OptionMenu om = Get<OptionMenu>();
+		om.sfxBtn = Check(om, "sfxBtn");
+		om.bgmBtn = Check(om, "bgmBtn");
+		om.tutorialBtn = Check(om, "tutorialBtn");
+		
+		// The slot menu's labels that the code shows without setting their text.
+		CatSlotMenu slot = Get<CatSlotMenu>();
+		(slot.tAdvanceFish = Child<exSpriteFont>(slot, "tAdvanceFish")).text = "x15";
+		(slot.normalFreeText = Child<exSpriteFont>(slot, "normalFreeText")).text = "FREE";
+		(slot.textFree = Child<exSpriteFont>(slot, "textFree")).text = "FREE";
 		
 		Host.EndScene();
+		
+		// The ships placeholder takes taps through its collider.
+		rm.shipsEmptyBtn.gameObject.AddComponent<BoxCollider>();
 		
 		TutorialManager tm = TutorialManager.Instance();
 		tm.flows = new TutorialFlow[] { Flow<TutorialDeparture>(tm), Flow<TutorialFlow>(tm, rm.catsBtn, upgradePanel.upgradeBtn),
@@ -174,7 +252,7 @@ public class Program
 	
 	static System.Collections.Generic.List<GameObject> roots = new System.Collections.Generic.List<GameObject>();
 	
-	static T Get<T> () where T : Component
+	public static T Get<T> () where T : Component
 	{
 		return roots.Find(g => g.GetComponent<T>() != null).GetComponent<T>();
 	}
@@ -184,6 +262,25 @@ public class Program
 		GameObject go = new GameObject(name);
 		go.transform.parent = parent.transform;
 		return go.GetComponent<T>() ?? (T)go.AddComponent(typeof(T));
+	}
+	
+	static ShopPack Pack (ShopMenu shop, string product, int coins, int fish)
+	{
+		ShopPack pack = Child<ShopPack>(shop, product);
+		pack.product = product;
+		pack.coins = coins;
+		pack.fish = fish;
+		pack.textMoney = Child<exSpriteFont>(pack, "textMoney");
+		pack.textMoney.text = "￥6";
+		return pack;
+	}
+	
+	static CheckBox Check (Component parent, string name)
+	{
+		CustomButton btn = Child<CustomButton>(parent, name);
+		CheckBox box = btn.gameObject.AddComponent<CheckBox>();
+		box.btn = btn;
+		return box;
 	}
 	
 	/// <summary>

@@ -56,18 +56,15 @@ namespace Prime31 {
 	public static class GoogleIAB {
 		// Only a test sets this: then purchases succeed. Nothing in the game does.
 		public static bool testPaid;
-		static readonly string[] prices = { "$0.99", "$1.99", "$4.99", "$9.99", "$19.99", "$49.99" };
 		static readonly List<GooglePurchase> owned = new List<GooglePurchase>();
 
 		static GoogleIAB () { Host.Cleared += () => { testPaid = false; owned.Clear(); }; }
 
 		public static void init (string publicKey) { GoogleIABManager.BillingSupported(); }
 
+		// No store listing here: no sku details come back, so the packs keep their own price labels.
 		public static void queryInventory (string[] skus) {
-			List<GoogleSkuInfo> infos = new List<GoogleSkuInfo>();
-			for (int i = 0; i < skus.Length; i++)
-				infos.Add(new GoogleSkuInfo { productId = skus[i], title = skus[i], price = prices[Math.Min(i, prices.Length - 1)] });
-			GoogleIABManager.InventoryQueried(new List<GooglePurchase>(owned), infos);
+			GoogleIABManager.InventoryQueried(new List<GooglePurchase>(owned), new List<GoogleSkuInfo>());
 		}
 
 		public static void purchaseProduct (string sku) {

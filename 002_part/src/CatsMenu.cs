@@ -41,6 +41,15 @@ public class CatsMenu : GameMenu
 		controller.UpdateList();
 	}
 	
+	// The upgrade panel goes with the menu.
+	public override void HideMenu ()
+	{
+		base.HideMenu();
+		
+		if(upgradePanel.gameObject.activeSelf)
+			upgradePanel.HideMenu();
+	}
+	
 	public virtual void BackToReadyMenu ()
 	{
 		SlideTo(MenuSystem.Instance().readyMenu);

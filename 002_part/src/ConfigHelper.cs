@@ -11,7 +11,6 @@ public class ServerConfig
 	public string	appUrl;
 	public int		dailyLevelTimes;
 	public string	dailyRewardItem;
-	public int		dailyRewardFish;
 }
 
 public class ConfigHelper : MonoBehaviour

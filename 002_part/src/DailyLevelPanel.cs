@@ -5,7 +5,7 @@ using UnityEngine;
 
 /// <summary>
 /// The daily level: a stage of GameMode.DailyLevel picked by the date, played a few times a day
-/// (ConfigHelper's config), with a reward item that its result screen sells for fish once a day.
+/// (ConfigHelper's config), with a reward item that its result screen sells through the store.
 /// </summary>
 [Serializable]
 public class DailyLevelPanel : BasePanel
@@ -60,7 +60,7 @@ public class DailyLevelPanel : BasePanel
 		
 		ServerConfig config = ConfigHelper.Instance().config;
 		Item item = Database.Instance().GetItemData(config.dailyRewardItem).item;
-		textReward.text = string.Format("{0} ({1} {2})", item.name, config.dailyRewardFish, Language.Get("Fish", "Menu"));
+		textReward.text = item.name;
 	}
 	
 	// Plays of today, kept with the date they count for.
@@ -125,27 +125,18 @@ public class DailyLevelPanel : BasePanel
 	}
 	
 	/// <summary>
-	/// Sells today's reward item for fish, once a day.
+	/// Buys today's reward item from the store.
 	/// </summary>
 	public virtual void PurchaseReward ()
 	{
-		Database data = Database.Instance();
-		ServerConfig config = ConfigHelper.Instance().config;
-		string today = DateTime.Now.ToString("yyyyMMdd");
+		Hashtable product = new Hashtable();
+		product.Add("type", "dailyreward");
+		product.Add("productname", "DailyReward");
+		product.Add("productid", "daily_reward");
+		product.Add("item", ConfigHelper.Instance().config.dailyRewardItem);
 		
-		if (PlayerPrefs.GetString("DailyRewardBought", string.Empty) == today || data.player.GetFish() < config.dailyRewardFish)
-		{
-			am.PlaySound(am.errorClip);
-			return;
-		}
-		
-		Item item = data.GetItemData(config.dailyRewardItem).item;
-		data.AddFish(-config.dailyRewardFish);
-		ItemManager.Instance().AddItemToBag(item);
-		PlayerPrefs.SetString("DailyRewardBought", today);
-		data.Save();
-		
-		am.PlaySound(am.upgradeClip);
-		MessageManager.Instance().AddMessage("恭喜您！", "您获得了以下物品：\n" + item.name);
+		ShopIAPItem iap = new ShopIAPItem();
+		iap.SetProduct(product);
+		iap.RequestDeal();
 	}
 }

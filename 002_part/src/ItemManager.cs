@@ -67,7 +67,10 @@ public class ItemManager : MonoBehaviour
 		Item bagItem = GetItemInBag(_itemID);
 		
 		if(bagItem != null)
+		{
 			bagItem.isNew = _isNew;
+			Database.Instance().Save();
+		}
 	}
 	
 	public virtual Item GetItemInBag (string _itemID)

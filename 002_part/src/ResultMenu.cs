@@ -217,6 +217,7 @@ public class ResultMenu : MonoBehaviour {
 			// The total coins lerp adds sm.GetTotalCoins only, so the subship bonus is not part of
 			// this count.
 			displayTotalCoins = (int)(displayInitCoins + Mathf.Lerp(0, sm.GetTotalCoins(), explerp/interval));
+			textTotalCoins.text = displayTotalCoins.ToString("n0");
 
 			if(data.GetCurShip().GetSubShipNum(SubshipType.Gold)==1 && data.GetPlayerLevel() >= 3) {
 				subshipIcon.SetActive(true);

@@ -76,6 +76,10 @@ public class ShopIAPItem
 			case "specialpack":
 				MenuSystem.Instance().presentPanel.PresentGot(Convert.ToInt32(product["index"]));
 				break;
+				
+			case "dailyreward":
+				ItemManager.Instance().AddItemToBag(Database.Instance().GetItemData((string)product["item"]).item);
+				break;
 		}
 	}
 }
