@@ -95,6 +95,7 @@ public class Program
 		GameManager gm = GameManager.Instance();
 		Clips(gm);
 		gm.bgm = gm.gameObject.AddComponent<AudioSource>();
+		gm.bgm.loop = true;
 		
 		// The ship: hurt by what crashes into it, with its fire cannon.
 		PlayerController pc = PlayerController.Instance();
@@ -214,7 +215,8 @@ public class Program
 		mb.textOK.text = "OK";
 		mb.textMid = Child<exSpriteFont>(mb.midBtn = Child<CustomButton>(mb, "midBtn"), "text");
 		
-		Get<Tips>().tapInterval = 1;
+		Get<Tips>().tapInterval = Get<TutorialBasementTip>().tapInterval = Get<TutorialCatsTip>().tapInterval = 1;
+		Get<TutorialCatTeamTip>().tapInterval = Get<TutorialCatMoodTip>().tapInterval = 1;
 		
 		// The option check boxes are buttons themselves.
 		OptionMenu om = Get<OptionMenu>();
@@ -234,9 +236,9 @@ public class Program
 		rm.shipsEmptyBtn.gameObject.AddComponent<BoxCollider>();
 		
 		TutorialManager tm = TutorialManager.Instance();
-		tm.flows = new TutorialFlow[] { Flow<TutorialDeparture>(tm), Flow<TutorialFlow>(tm, rm.catsBtn, upgradePanel.upgradeBtn),
+		tm.flows = new TutorialFlow[] { Flow<TutorialFlow>(tm, rm.itemBtn), Flow<TutorialFlow>(tm, rm.catsBtn, upgradePanel.upgradeBtn),
 			Flow<TutorialSlotCat>(tm), Flow<TutorialFlow>(tm, rm.shipsBtn), Flow<TutorialFlow>(tm, rm.presentBtn, pm.presentButtons[0]),
-			Flow<TutorialFlow>(tm, rm.itemBtn), Flow<TutorialFlow>(tm, rm.catsBtn), Flow<TutorialSelectNewCat>(tm) };
+			Flow<TutorialDeparture>(tm), Flow<TutorialFlow>(tm, rm.catsBtn), Flow<TutorialSelectNewCat>(tm) };
 		
 		title.GetComponent<TitleMenu>().ShowMenu();
 	}

@@ -1,17 +1,8 @@
-using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 public class DepartureTest
 {
-	// The older base screen, which no route reaches, as the start built it.
-	static T Root<T> () where T : Component
-	{
-		var roots = (List<GameObject>)typeof(Program).GetField("roots", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-		return roots.Find(g => g.GetComponent<T>() != null).GetComponent<T>();
-	}
-
 	[Fact]
 	public void ReadyPanelDepartsIntoTheStage ()
 	{
@@ -96,15 +87,17 @@ public class DepartureTest
 	{
 		Play play = new Play().ToHub();
 		Player p = Database.Instance().player;
-		Root<BaseMenu>().gameObject.SetActive(true);
+		Program.Get<BaseMenu>().gameObject.SetActive(true);
 		p.stamina = 0;
 		p.staminaTime = Database.GetTimeSeconds();
 		Assert.Contains("Not enough stamina!", play.Do("tap BaseMenu/gameStartBtn", "screen"));
-		p.stamina = 2;
+		p.stamina = 3;
 		p.distance = 1500;
 		p.rank = 1;
-		play.Do("swipe ReadyMenu/shipSelectBoard/list/btn -200", "wait 1");
-		ShipBuyMenu buy = Root<ShipBuyMenu>();
+		// An unbought ship costs the stamina but doesn't depart.
+		play.Do("swipe ReadyMenu/shipSelectBoard/list/btn -200", "wait 1", "tap BaseMenu/gameStartBtn", "wait 2.5");
+		Assert.False(GameManager.Instance().playing);
+		ShipBuyMenu buy = Program.Get<ShipBuyMenu>();
 		buy.ShowMenu(buy.shipBoard.list.target.GetChild(1).GetComponent<ShipInfo>());
 		Assert.Contains("Tips/text: You need get 4 cats first !", play.Do("tap ShipBuyMenu/buyBtn", "screen"));
 		WeaponManager.Instance().weapons[0].itemState = ItemState.Bought;

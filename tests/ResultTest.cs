@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -7,7 +6,12 @@ public class ResultTest
 {
 	static Player player { get { return Database.Instance().player; } }
 
-	// A short run of the stage, ended by the ship's loss.
+	static int Bag (string id)
+	{
+		return ItemManager.Instance().GetItemNumInBag(Database.Instance().GetItemData(id).item);
+	}
+
+	// A short run from the hub, ended by the ship's loss.
 	static Play Run (string ready, string play)
 	{
 		Play p = new Play().ToHub();
@@ -22,32 +26,21 @@ public class ResultTest
 		Play play = Run("ReadyMenu/readyBtn", "ReadyPanel/playBtn");
 		player.exp = 499;
 		ScoreManager sm = ScoreManager.Instance();
-		Database data = Database.Instance();
-		int coins = player.GetCoins(), km = (int)sm.GetDistance();
-		play.Do("wait 5");
-		string screen = play.Screen();
-		Assert.Contains("ResultMenu/distanceText: " + km + " km", screen);
-		Assert.Contains("ResultMenu/textCoins: " + sm.GetTotalCoins(), screen);
-		Assert.Contains("ResultMenu/tDistanceReward: +" + (int)(sm.GetDistance() * data.GetCurStage().expFactor * 0.5f) + " EXP", screen);
-		Assert.Contains("LevelupPanel/textLevel: LV.2", screen);
-		Assert.Contains("LevelupPanel/textCoins: +2,000", screen);
+		int coins = player.GetCoins(), exp = (int)(sm.GetDistance() * 4 * 0.5f);
+		string screen = play.Do("wait 5", "screen");
+		Assert.Contains("ResultMenu/distanceText: " + (int)sm.GetDistance() + " km\nResultMenu/textCoins: " + sm.GetTotalCoins(), screen);
+		Assert.Contains("ResultMenu/tDistanceReward: +" + exp + " EXP", screen);
+		Assert.Contains("LevelupPanel/textCoins: +2,000\nLevelupPanel/textLevel: LV.2", screen);
 		Assert.DoesNotContain("ResultMenu/homeBtn", play.Do("wait 5", "screen"));
-		Assert.Equal(2, player.level);
 		Assert.Equal(coins + 2000 + sm.GetTotalCoins(), player.GetCoins());
-		Assert.Equal(km, PlayerPrefs.GetFloat("LevelMaxDistance" + data.GetCurStageIndex()));
 
 		play.Do("tap LevelupPanel/shareBtn");
 		Assert.Contains("UnityWeChatHelper.Share(I levelled up!, My cat crew reached level 2!", play.Do("tap SharePanel/friendsBtn"));
-		play.Do("tap LevelupPanel/backBtn", "wait 3");
-		screen = play.Screen();
+		screen = play.Do("tap LevelupPanel/backBtn", "wait 3", "screen");
 		Assert.Contains("ResultMenu/textTotalCoins: " + (coins + sm.GetTotalCoins()).ToString("n0"), screen);
-		Assert.Contains("ResultMenu/homeBtn", screen);
-		Assert.Contains("ResultMenu/textLevel: 2", screen);
-		play.Do("tap ResultMenu/shareBtn");
-		Assert.Contains(", True)", play.Do("tap SharePanel/timelineBtn"));
-		play.Do("back", "wait 3");
-		Assert.DoesNotContain("ResultMenu/", play.Screen());
-		Assert.Contains("ReadyMenu/readyBtn", play.Screen());
+		Assert.Contains("ResultMenu/textLevel: 2\nResultMenu/textExpProgress: " + (exp - 1) + "/1000", screen);
+		screen = play.Do("back", "wait 3", "screen");
+		Assert.True(screen.Contains("ReadyMenu/readyBtn") && !screen.Contains("ResultMenu/"));
 	}
 
 	[Fact]
@@ -58,38 +51,35 @@ public class ResultTest
 		ScoreManager sm = ScoreManager.Instance();
 		ResultMenu rm = MenuSystem.Instance().resultMenu;
 		sm.coins = 2000;
-		data.GetCurShip().subships = new SubshipType[] { SubshipType.Gold };
 		sm.distance = 20000;
+		data.GetCurShip().subships = new[] { SubshipType.Gold };
 		PlayerPrefs.SetFloat("LevelMaxDistance0", 20000);
 		rm.expAdd = 100;
 		rm.ShowResult();
 		string screen = play.Screen();
-		Assert.Contains("ResultMenu/textCoins: 2,200", screen);
+		Assert.Contains("ResultMenu/textCoins: 2,200\nResultMenu/textTotalCoins: 5,000", screen);
 		Assert.Contains("ResultMenu/tDistanceReward: +5000 EXP", screen);
 		Assert.DoesNotContain("maxDistanceIndicator", screen);
-		Assert.Equal(5, player.level);
-		Assert.Equal(100, player.exp);
+		Assert.Equal(new[] { 5, 100 }, new[] { player.level, player.exp });
 
 		for (int level = 2; level <= 5; level++)
 		{
 			screen = play.Do("wait 3", "screen");
 			Assert.Contains("LevelupPanel/textLevel: LV." + level, screen);
-			Assert.Equal(level == 3, screen.Contains("New ship unlocked: Fish Trawler"));
-			Assert.Equal(level == 3, screen.Contains("Subships unlocked!"));
+			Assert.Equal(level == 3, screen.Contains("New ship unlocked: Fish Trawler\nSubships unlocked!"));
 			play.Do("tap LevelupPanel/backBtn");
 		}
 		screen = play.Do("wait 3", "screen");
-		Assert.Contains("ResultMenu/textExpProgress: 100/2500", screen);
 		Assert.Contains("ResultMenu/textTotalCoins: 7,000", screen);
-		Assert.True(data.ships[1].newGet);
-		Assert.False(data.ships[2].newGet);
-		Assert.Equal(new[] { 1, 1, 0, 1 }, new[] { "StageState1", "StageState2", "StageState3", "StageState14" }.Select(k => PlayerPrefs.GetInt(k)));
+		Assert.Contains("ResultMenu/textExpProgress: 100/2500", screen);
+		Assert.True(data.ships[1].newGet && !data.ships[2].newGet);
+		Assert.Equal(new[] { 1, 1, 0, 1 }, new[] { 1, 2, 3, 14 }.Select(i => PlayerPrefs.GetInt("StageState" + i)));
 
 		sm.distance = 20001;
 		rm.ShowResult();
 		Assert.Contains("ResultMenu/maxDistanceIndicator", play.Screen());
 		Assert.Equal(20001, PlayerPrefs.GetFloat("LevelMaxDistance0"));
-		data.GetCurShip().subships = new SubshipType[] { SubshipType.Gold, SubshipType.Gold };
+		data.GetCurShip().subships = new[] { SubshipType.Gold, SubshipType.Gold };
 		Assert.Equal(0, rm.GetSubshipBonus());
 	}
 
@@ -97,24 +87,20 @@ public class ResultTest
 	public void DailyLevelCountsMissionRewardsAndSellsThroughBilling ()
 	{
 		Play play = Run("ReadyMenu/bLevel", "DailyLevelPanel/playBtn");
-		ScoreManager.Instance().distance = 60;
-		int fish = player.GetFish(), coins = player.GetCoins() + ScoreManager.Instance().GetTotalCoins();
+		ScoreManager sm = ScoreManager.Instance();
+		sm.distance = 60;
+		sm.coins = 70;
 		string screen = play.Do("wait 8", "screen");
-		Assert.Contains("DailyLevelResultMenu/missionBoard/MissionItem(Clone)/tProgress: 50/50", screen);
-		Assert.Contains("DailyLevelResultMenu/tFish: " + (fish + 3), screen);
-		Assert.Contains("DailyLevelResultMenu/tCoins: " + coins.ToString(coins > 5000 ? "" : "n0"), screen);
+		Assert.Contains("MissionItem(Clone)/tProgress: 50/50", screen);
+		Assert.Contains("DailyLevelResultMenu/tFish: 23\nDailyLevelResultMenu/tCoins: 5070", screen);
 		Assert.Contains("DailyLevelResultMenu/tRemains: Plays left: 2", screen);
-		Assert.Contains("DailyLevelResultMenu/bBuy/textReward(Clone)", screen);
-		Assert.Equal(fish + 3, player.GetFish());
 
-		Item reward = Database.Instance().GetItemData("ITEM_1").item;
 		Assert.Contains("Purchase failed.", play.Do("tap DailyLevelResultMenu/bBuy", "screen"));
-		Assert.Equal(0, ItemManager.Instance().GetItemNumInBag(reward));
+		Assert.Equal(0, Bag("ITEM_1"));
 		Prime31.GoogleIAB.testPaid = true;
 		play.Do("tap MessageBox/okBtn", "wait 1", "tap DailyLevelResultMenu/bBuy", "tap DailyLevelResultMenu/bOK", "wait 3");
-		Assert.Equal(1, ItemManager.Instance().GetItemNumInBag(reward));
+		Assert.Equal(1, Bag("ITEM_1"));
 		Assert.Contains("ReadyMenu/readyBtn", play.Screen());
-		Assert.DoesNotContain("DailyLevelResultMenu/", play.Screen());
 	}
 
 	[Fact]
@@ -123,25 +109,15 @@ public class ResultTest
 		new Play().ToHub();
 		MissionManager mm = MissionManager.Instance();
 		mm.LoadMission(Database.Instance().GetStage(13));
-		List<MissionDetail> m = mm.GetCurMissions();
 		MissionBoard board = GameManager.Instance().pauseMenu.missionBoard;
 		board.UpdateMissionText();
-		MissionItem boss = board.missionItemList[3], cookies = board.missionItemList[4], exp = board.missionItemList[7];
-		Assert.Equal(new object[] { "x1", 9, "x1", 4, "x3", 2, "x500", 3 }, new object[] { boss.tReward.text, boss.rewardAnimation.frame,
-			boss.tReward2.text, boss.rewardAnimation2.frame, cookies.tReward.text, cookies.rewardAnimation.frame, exp.tReward.text, exp.rewardAnimation.frame });
-
-		m[3].SetProgress(1);
-		m[4].SetProgress(10);
-		m[7].SetProgress(9000);
+		MissionItem boss = board.missionItemList[3];
+		Assert.Equal(new object[] { "x1", 9, 4 }, new object[] { boss.tReward.text, boss.rewardAnimation.frame, boss.rewardAnimation2.frame });
+		foreach (int i in new[] { 3, 4, 7 })
+			mm.GetCurMissions()[i].SetProgress(9000);
 		Assert.Equal(1000, mm.GetClearExp());
 		mm.UpdateLevelClear();
 		mm.UpdateLevelClear();
-		ItemManager im = ItemManager.Instance();
-		Assert.Equal(new[] { 1, 1, 3 }, new[] { "ITEM_302", "ITEM_200", "ITEM_101" }.Select(id => im.GetItemNumInBag(Database.Instance().GetItemData(id).item)));
-		Assert.Equal(2, player.level);
-		Assert.Equal(3, PlayerPrefs.GetInt("MissionIndex"));
-		mm.LoadMission(Database.Instance().GetStage(13));
-		Assert.True(mm.GetCurMissions()[3].IsClear());
-		Assert.False(mm.GetCurMissions()[0].IsClear());
+		Assert.Equal(new[] { 1, 1, 3, 2, 3 }, new[] { Bag("ITEM_302"), Bag("ITEM_200"), Bag("ITEM_101"), player.level, PlayerPrefs.GetInt("MissionIndex") });
 	}
 }

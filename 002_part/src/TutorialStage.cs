@@ -1,15 +1,17 @@
 /// <summary>
 /// The tutorials. Each value indexes TutorialManager.flows and the flags of Database.tutorials
 /// (CatSlotMenu takes flows[2] for the slot tutorial; ReadyMenu reads tutorials[1], [2], [3], [5]).
+/// The options' checkbox shows and sets tutorials[0]: the item tutorial, last of the hub's checks,
+/// so its flag stays set until the hub's tutorials are done.
 /// </summary>
 public enum TutorialStage
 {
-	Departure = 0,
+	Item = 0,
 	UpgradeCat = 1,
 	SlotCat = 2,
 	UpgradeShip = 3,
 	GetGift = 4,
-	Item = 5,
+	Departure = 5,
 	FeedCat = 6,
 	SelectNewCat = 7
 }
