@@ -2,16 +2,14 @@
 using System;
 using UnityEngine;
 
-[Serializable]
 public struct HSBColor {
 	public float h, s, b, a;
 
-	public HSBColor (float h, float s, float b) : this(h, s, b, 1f) { }
-	public HSBColor (float h, float s, float b, float a) {
+	public HSBColor (float h, float s, float b) {
 		this.h = h;
 		this.s = s;
 		this.b = b;
-		this.a = a;
+		a = 1f;
 	}
 
 	public Color ToColor () {

@@ -17,7 +17,7 @@ namespace UnityEngine
 		/// Raised at the end of Clear, for stand-ins that keep static state.
 		public static event Action Cleared;
 
-		/// Destroys every object and resets time, input, coroutines, triggers and the PlayerPrefs cache.
+		/// Destroys every object; resets time, input, coroutines, triggers and PlayerPrefs.
 		public static void Clear ()
 		{
 			Scene.Clear();
@@ -28,9 +28,9 @@ namespace UnityEngine
 			if (Cleared != null) Cleared();
 		}
 
-		/// Between BeginScene and EndScene adding components and activating objects wakes no script.
+		/// Between BeginScene and EndScene no script wakes.
 		public static void BeginScene () { Scene.loading = true; }
-		/// Fills null serialized reference fields, then runs Awake/OnEnable as Unity loading a scene.
+		/// Fills null serialized reference fields, then wakes the scripts as a loaded scene.
 		public static void EndScene ()
 		{
 			Scene.WireAll();
@@ -45,7 +45,7 @@ namespace UnityEngine
 			for (int i = 0; i < n; i++) Frame();
 		}
 
-		/// The active object at PATH ("Root/child/grandchild"); null with a message printed if none.
+		/// The active object at PATH ("a/b/c"); null, with a message printed, if none.
 		public static GameObject Find (string path)
 		{
 			string[] parts = path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
@@ -109,7 +109,7 @@ namespace UnityEngine
 		}
 		public static void Back ()
 		{
-			Input.KeyPress(KeyCode.Escape);
+			Input.Back();
 			Frame();
 		}
 
@@ -147,7 +147,7 @@ namespace UnityEngine
 
 		const string Usage = "commands: tap PATH | swipe PATH DX | back | wait SECONDS | screen | quit";
 
-		/// Runs one typed command; returns everything printed meanwhile (also echoed to the console).
+		/// Runs one typed command; returns what it printed (also echoed to the console).
 		public static string Command (string line)
 		{
 			TextWriter orig = Console.Out;

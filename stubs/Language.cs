@@ -1,4 +1,4 @@
-// Stands in for the "Language" localization plug-in (M2H): string tables per language read from Resources/Languages/<code>.txt.
+// Stands in for the "Language" localization plug-in (M2H): string tables read from Resources/Languages/<code>.txt.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -20,18 +20,15 @@ namespace Prime31 {
 	}
 
 	public class GooglePurchase {
-		public enum GooglePurchaseState { Purchased, Canceled, Refunded }
+		public enum GooglePurchaseState { Purchased }
 		public string productId;
-		public string orderId;
 		public GooglePurchaseState purchaseState;
 		public override string ToString () { return "<GooglePurchase> productId: " + productId + ", state: " + purchaseState; }
 	}
 
 	public class GoogleSkuInfo {
 		public string productId;
-		public string title;
 		public string price;
-		public override string ToString () { return "<GoogleSkuInfo> productId: " + productId + ", price: " + price; }
 	}
 
 	public static class GoogleIABManager {
@@ -54,7 +51,7 @@ namespace Prime31 {
 	}
 
 	public static class GoogleIAB {
-		// Only a test sets this: then purchases succeed. Nothing in the game does.
+		// Only a test sets this: then purchases succeed.
 		public static bool testPaid;
 		static readonly List<GooglePurchase> owned = new List<GooglePurchase>();
 
@@ -62,7 +59,7 @@ namespace Prime31 {
 
 		public static void init (string publicKey) { GoogleIABManager.BillingSupported(); }
 
-		// No store listing here: no sku details come back, so the packs keep their own price labels.
+		// No sku details come back: the packs keep their own price labels.
 		public static void queryInventory (string[] skus) {
 			GoogleIABManager.InventoryQueried(new List<GooglePurchase>(owned), new List<GoogleSkuInfo>());
 		}
@@ -72,7 +69,7 @@ namespace Prime31 {
 				GoogleIABManager.PurchaseFailed("Purchase of " + sku + " failed: payment declined");
 				return;
 			}
-			GooglePurchase p = new GooglePurchase { productId = sku, orderId = "TEST." + (owned.Count + 1), purchaseState = GooglePurchase.GooglePurchaseState.Purchased };
+			GooglePurchase p = new GooglePurchase { productId = sku, purchaseState = GooglePurchase.GooglePurchaseState.Purchased };
 			owned.Add(p);
 			GoogleIABManager.PurchaseSucceeded(p);
 		}

@@ -12,7 +12,7 @@ namespace UnityEngine
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<MonoBehaviour> scripts = new List<MonoBehaviour>();
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
-		internal static List<KeyValuePair<Object, double>> pending = new List<KeyValuePair<Object, double>>();
+		internal static List<Object> pending = new List<Object>();
 		internal static Dictionary<(int, int), (Collider, Collider)> contacts = new Dictionary<(int, int), (Collider, Collider)>();
 		internal static bool loading;
 
@@ -49,15 +49,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		internal static Type TypeByName (string name)
-		{
-			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies()) {
-				Type t = a.GetTypes().FirstOrDefault(x => x.Name == name || x.FullName == name);
-				if (t != null) return t;
-			}
-			throw new ArgumentException("No component type named " + name);
-		}
-
 		// ---- components and lifecycle ----
 		internal static Component AddComponent (GameObject g, Type type)
 		{
@@ -66,8 +57,7 @@ namespace UnityEngine
 			}
 			if (type == typeof(Transform)) return g.tr;
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type t in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-					if (t != null && g.GetComponent(t) == null) AddComponent(g, t);
+				if (g.GetComponent(r.m_Type0) == null) AddComponent(g, r.m_Type0);
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.go = g;
 			g.components.Add(c);
@@ -100,7 +90,7 @@ namespace UnityEngine
 					if (now) Wake(mb);
 					else {
 						if (mb.awoken && mb.enabled) Call(mb, "OnDisable");
-						StopCoroutines(mb, c => !c.invoke);
+						StopCoroutines(mb);
 					}
 				}
 			}
@@ -148,30 +138,21 @@ namespace UnityEngine
 		}
 
 		// ---- coroutines ----
-		internal static Coroutine StartCoroutine (MonoBehaviour mb, IEnumerator routine, bool invoke = false)
+		internal static Coroutine StartCoroutine (MonoBehaviour mb, IEnumerator routine)
 		{
 			if (routine == null) { Debug.LogError("StartCoroutine: routine is null"); return null; }
-			if (mb.go == null || (!invoke && !mb.go.activeInHierarchy)) {
+			if (mb.go == null || !mb.go.activeInHierarchy) {
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
 				return null;
 			}
-			var c = new Coroutine { owner = mb, routine = routine, lastFrame = -1, invoke = invoke };
+			var c = new Coroutine { owner = mb, routine = routine, lastFrame = -1 };
 			coroutines.Add(c);
 			Step(c);
 			return c;
 		}
-		internal static void StopCoroutines (MonoBehaviour mb, Func<Coroutine, bool> which)
+		internal static void StopCoroutines (MonoBehaviour mb)
 		{
-			foreach (Coroutine c in coroutines.Where(c => c.owner == (object)mb && !c.done && which(c)).ToList()) c.done = true;
-		}
-		internal static IEnumerator InvokeRoutine (MonoBehaviour mb, string method, float time, float repeat)
-		{
-			yield return new WaitForSeconds(time);
-			while (true) {
-				if (!Call(mb, method)) Debug.LogError("Trying to Invoke method: " + mb.GetType().Name + "." + method + " couldn't be called.");
-				if (repeat < 0) yield break;
-				yield return new WaitForSeconds(repeat);
-			}
+			foreach (Coroutine c in coroutines.Where(c => c.owner == (object)mb && !c.done).ToList()) c.done = true;
 		}
 		static bool Ready (Coroutine c)
 		{
@@ -179,15 +160,13 @@ namespace UnityEngine
 			object w = c.wait;
 			if (w is Coroutine) return ((Coroutine)w).done;
 			if (Time.frameCount <= c.lastFrame) return false;
-			if (w is WaitForSeconds) return Time.timeD >= c.resumeAt;
-			if (w is CustomYieldInstruction) return !((CustomYieldInstruction)w).keepWaiting;
-			return true;
+			return !(w is WaitForSeconds) || Time.timeD >= c.resumeAt;
 		}
 		static void Step (Coroutine c)
 		{
 			while (!c.done) {
 				MonoBehaviour mb = c.owner;
-				if (mb.destroyed || mb.go == null || (!c.invoke && !mb.go.activeInHierarchy)) { c.done = true; return; }
+				if (mb.destroyed || mb.go == null || !mb.go.activeInHierarchy) { c.done = true; return; }
 				if (!Ready(c)) return;
 				bool more;
 				try { more = c.routine.MoveNext(); }
@@ -196,8 +175,8 @@ namespace UnityEngine
 				object w = c.routine.Current;
 				c.hasWait = true; c.wait = w; c.lastFrame = Time.frameCount;
 				if (w is WaitForSeconds) c.resumeAt = Time.timeD + ((WaitForSeconds)w).seconds - 1e-4;
-				if (w is IEnumerator && !(w is CustomYieldInstruction)) {
-					var child = new Coroutine { owner = mb, routine = (IEnumerator)w, lastFrame = -1, invoke = c.invoke };
+				if (w is IEnumerator) {
+					var child = new Coroutine { owner = mb, routine = (IEnumerator)w, lastFrame = -1 };
 					coroutines.Add(child);
 					c.wait = w = child;
 					Step(child);
@@ -214,17 +193,17 @@ namespace UnityEngine
 		}
 
 		// ---- destroy ----
-		internal static void Destroy (Object obj, float t)
+		internal static void Destroy (Object obj)
 		{
 			if (obj == null) return;
 			if (obj is Transform) { Debug.LogError("Destroying the transform component is not allowed."); return; }
-			pending.Add(new KeyValuePair<Object, double>(obj, Time.timeD + t));
+			pending.Add(obj);
 		}
 		internal static void DestroyPending ()
 		{
-			var due = pending.Where(p => p.Value <= Time.timeD + 1e-6).ToList();
-			pending.RemoveAll(p => p.Value <= Time.timeD + 1e-6);
-			foreach (var p in due) DestroyNow(p.Key);
+			var due = pending.ToList();
+			pending.Clear();
+			foreach (Object o in due) DestroyNow(o);
 		}
 		internal static void DestroyNow (Object obj)
 		{
@@ -257,7 +236,7 @@ namespace UnityEngine
 			if (mb != null) {
 				if (disable && mb.awoken && mb.enabled && mb.go != null && mb.go.activeInHierarchy) Call(mb, "OnDisable");
 				if (mb.awoken) Call(mb, "OnDestroy");
-				StopCoroutines(mb, x => true);
+				StopCoroutines(mb);
 				RemoveRef(scripts, mb);
 			}
 			c.destroyed = true;
@@ -265,7 +244,7 @@ namespace UnityEngine
 
 		// ---- instantiate ----
 		static readonly HashSet<Type> coreTypes = new HashSet<Type> { typeof(Object), typeof(Component), typeof(Behaviour), typeof(MonoBehaviour) };
-		internal static Object Instantiate (Object original, Vector3? pos, Quaternion? rot, Transform parent)
+		internal static Object Instantiate (Object original, Vector3? pos, Quaternion? rot)
 		{
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject src = original as GameObject ?? (original as Component)?.go;
@@ -276,10 +255,9 @@ namespace UnityEngine
 			GameObject copy;
 			try { copy = CloneTree(src, map); } finally { loading = wasLoading; }
 			copy.name = src.name + "(Clone)";
-			copy.tr.localPosition = parent != null && !pos.HasValue ? src.tr.localPosition : src.tr.position;
-			copy.tr.localRotation = parent != null && !pos.HasValue ? src.tr.localRotation : src.tr.rotation;
+			copy.tr.localPosition = src.tr.position;
+			copy.tr.localRotation = src.tr.rotation;
 			foreach (object o in map.Values) if (o is Component && !(o is Transform)) Repoint(o, map);
-			if (parent != null) copy.tr.SetParent(parent, pos.HasValue);
 			if (pos.HasValue) copy.tr.position = pos.Value;
 			if (rot.HasValue) copy.tr.rotation = rot.Value;
 			if (!loading)
@@ -290,7 +268,7 @@ namespace UnityEngine
 		}
 		static GameObject CloneTree (GameObject src, Dictionary<object, object> map)
 		{
-			var g = new GameObject(src.name) { tag = src.tag, layer = src.layer };
+			var g = new GameObject(src.name) { tag = src.tag };
 			g.selfActive = src.selfActive;
 			map[src] = g; map[src.tr] = g.tr;
 			g.tr.localPosition = src.tr.localPosition; g.tr.localRotation = src.tr.localRotation; g.tr.localScale = src.tr.localScale;
@@ -347,7 +325,7 @@ namespace UnityEngine
 				Type t = c.GetType();
 				bool l;
 				if (!listensCache.TryGetValue(t, out l))
-					listensCache[t] = l = FindMethod(t, "OnTriggerEnter", 1) != null || FindMethod(t, "OnTriggerStay", 1) != null || FindMethod(t, "OnTriggerExit", 1) != null;
+					listensCache[t] = l = FindMethod(t, "OnTriggerEnter", 1) != null || FindMethod(t, "OnTriggerStay", 1) != null;
 				if (l) return true;
 			}
 			return false;
@@ -392,13 +370,6 @@ namespace UnityEngine
 				foreach (string msg in first ? new[] { "OnTriggerEnter", "OnTriggerStay" } : new[] { "OnTriggerStay" }) {
 					if (!p.Item1.destroyed && !p.Item2.destroyed && p.Item1.go.activeInHierarchy) Send(p.Item1.go, msg, p.Item2, true, SendMessageOptions.DontRequireReceiver);
 					if (!p.Item1.destroyed && !p.Item2.destroyed && p.Item2.go.activeInHierarchy) Send(p.Item2.go, msg, p.Item1, true, SendMessageOptions.DontRequireReceiver);
-				}
-			}
-			foreach (var k in contacts.Keys) {
-				var p = contacts[k];
-				if (!now.ContainsKey(k) && !p.Item1.destroyed && !p.Item2.destroyed) {
-					Send(p.Item1.go, "OnTriggerExit", p.Item2, true, SendMessageOptions.DontRequireReceiver);
-					Send(p.Item2.go, "OnTriggerExit", p.Item1, true, SendMessageOptions.DontRequireReceiver);
 				}
 			}
 			contacts = now;
@@ -450,23 +421,18 @@ namespace UnityEngine
 		}
 
 		// ---- one frame ----
-		static List<MonoBehaviour> Running () { return scripts.Where(mb => !mb.destroyed && mb.awoken && mb.enabled && mb.go.activeInHierarchy).ToList(); }
 		internal static void Frame ()
 		{
 			Time.deltaTime = Time.Step * Time.timeScale;
-			Time.unscaledDeltaTime = Time.Step;
-			var run = Running();
+			var run = scripts.Where(mb => !mb.destroyed && mb.awoken && mb.enabled && mb.go.activeInHierarchy).ToList();
 			foreach (MonoBehaviour mb in run)
 				if (!mb.started && !mb.destroyed) { mb.started = true; Call(mb, "Start"); }
-			foreach (MonoBehaviour mb in run) if (mb.isActiveAndEnabled && !mb.destroyed) Call(mb, "FixedUpdate");
 			foreach (MonoBehaviour mb in run) if (mb.isActiveAndEnabled && !mb.destroyed) Call(mb, "Update");
 			foreach (Coroutine c in coroutines.ToList()) if (!c.done) Step(c);
 			coroutines.RemoveAll(c => c.done);
-			foreach (MonoBehaviour mb in Running()) if (mb.started) Call(mb, "LateUpdate");
 			Triggers();
 			DestroyPending();
 			Time.timeD += Time.deltaTime;
-			Time.unscaledTimeD += Time.Step;
 			Time.frameCount++;
 			Input.EndFrame();
 		}

@@ -2,12 +2,10 @@
 using UnityEngine;
 
 namespace ex2D {
-	public static class Version { public const string name = "ex2D stand-in"; }
+	public static class Version {}
 }
 
-public class exAtlas {
-	public string name;
-}
+public class exAtlas {}
 
 public class exSpriteBase : MonoBehaviour {
 	public Color color = Color.white;
@@ -17,12 +15,10 @@ public class exSpriteBase : MonoBehaviour {
 public class exSprite : exSpriteBase {
 	public exAtlas atlas;
 	public int index;
-	public bool useTextureOffset;
 
 	public void SetSprite (exAtlas _atlas, int _index, bool _useTextureOffset) {
 		atlas = _atlas;
 		index = _index;
-		useTextureOffset = _useTextureOffset;
 	}
 }
 
@@ -40,18 +36,14 @@ public class exSpriteAnimation : MonoBehaviour {
 	public string defaultAnimation = "";
 	public string currentAnimation = "";
 	public int frame;
-	public bool playing;
 
-	public void Play (string _name) {
-		currentAnimation = _name;
+	public void PlayDefault () {
+		currentAnimation = defaultAnimation;
 		frame = 0;
-		playing = true;
 	}
-	public void PlayDefault () { Play(defaultAnimation); }
 	public void SetFrame (string _name, int _frame) {
 		currentAnimation = _name;
 		frame = _frame;
 	}
-	public void Pause () { playing = false; }
-	public void Stop () { playing = false; frame = 0; }
+	public void Pause () {}
 }

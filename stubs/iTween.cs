@@ -1,15 +1,15 @@
-// Stands in for iTween, the tweening library: a component on the target that moves or scales it each frame, then sends "oncomplete".
+// Stands in for iTween, the tweening library: a component that moves or scales its object, then sends "oncomplete".
 using System;
 using System.Collections;
 using UnityEngine;
 
 public class iTween : MonoBehaviour {
-	public enum EaseType { linear, spring, easeInQuad, easeOutQuad, easeInOutQuad, easeInCubic, easeOutCubic, easeInBack, easeOutBack, easeOutExpo, punch }
+	public enum EaseType { spring, easeInQuad, easeOutQuad, easeInOutQuad, easeOutBack, easeOutExpo }
 
 	public string type;
 	Hashtable args;
 	Vector3 from, to;
-	float time, delay, elapsed;
+	float time, elapsed;
 	bool isLocal, ignoreTimeScale, stopped;
 	EaseType ease;
 
@@ -21,7 +21,6 @@ public class iTween : MonoBehaviour {
 	}
 
 	public static void MoveTo (GameObject target, Hashtable _args) { Launch(target, _args, "move", false); }
-	public static void MoveTo (GameObject target, Vector3 position, float time) { Launch(target, Hash("position", position, "time", time), "move", false); }
 	public static void ScaleTo (GameObject target, Hashtable _args) { Launch(target, _args, "scale", false); }
 	public static void ScaleFrom (GameObject target, Hashtable _args) { Launch(target, _args, "scale", true); }
 	public static void PunchScale (GameObject target, Vector3 amount, float time) { Launch(target, Hash("amount", amount, "time", time), "punchscale", false); }
@@ -48,11 +47,9 @@ public class iTween : MonoBehaviour {
 		t.type = _type;
 		t.args = a;
 		t.time = a.Contains("time") ? Convert.ToSingle(a["time"]) : 1f;
-		t.delay = a.Contains("delay") ? Convert.ToSingle(a["delay"]) : 0f;
 		t.isLocal = a.Contains("islocal") && (bool)a["islocal"];
 		t.ignoreTimeScale = a.Contains("ignoretimescale") && (bool)a["ignoretimescale"];
-		object e2 = a["easetype"];
-		t.ease = e2 is EaseType ? (EaseType)e2 : e2 is string ? (EaseType)Enum.Parse(typeof(EaseType), (string)e2, true) : EaseType.easeOutExpo;
+		t.ease = a["easetype"] is EaseType ? (EaseType)a["easetype"] : EaseType.easeOutExpo;
 
 		t.from = t.Current();
 		if (_type == "punchscale") {
@@ -60,11 +57,6 @@ public class iTween : MonoBehaviour {
 			return;
 		}
 		Vector3 v = t.from;
-		object whole = a[_type == "move" ? "position" : "scale"];
-		if (whole is Transform)
-			v = _type == "move" ? ((Transform)whole).position : ((Transform)whole).localScale;
-		else if (whole is Vector3)
-			v = (Vector3)whole;
 		if (a.Contains("x")) v.x = Convert.ToSingle(a["x"]);
 		if (a.Contains("y")) v.y = Convert.ToSingle(a["y"]);
 		if (a.Contains("z")) v.z = Convert.ToSingle(a["z"]);
@@ -95,10 +87,6 @@ public class iTween : MonoBehaviour {
 		if (stopped)
 			return;
 		float dt = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
-		if (delay > 0) {
-			delay -= dt;
-			return;
-		}
 		elapsed += dt;
 		float p = time <= 0 ? 1 : Math.Min(elapsed / time, 1f);
 		if (type == "punchscale") {
@@ -117,10 +105,7 @@ public class iTween : MonoBehaviour {
 		if (method == null)
 			return;
 		GameObject receiver = args["oncompletetarget"] as GameObject ?? gameObject;
-		if (args.Contains("oncompleteparams"))
-			receiver.SendMessage(method, args["oncompleteparams"], SendMessageOptions.DontRequireReceiver);
-		else
-			receiver.SendMessage(method, SendMessageOptions.DontRequireReceiver);
+		receiver.SendMessage(method, SendMessageOptions.DontRequireReceiver);
 	}
 
 	static float Punch (float t) {
@@ -129,16 +114,11 @@ public class iTween : MonoBehaviour {
 
 	static float Ease (EaseType e, float t) {
 		switch (e) {
-		case EaseType.linear: return t;
 		case EaseType.spring: return (MathF.Sin(t * MathF.PI * (0.2f + 2.5f * t * t * t)) * MathF.Pow(1 - t, 2.2f) + t) * (1 + 1.2f * (1 - t));
 		case EaseType.easeInQuad: return t * t;
 		case EaseType.easeOutQuad: return t * (2 - t);
 		case EaseType.easeInOutQuad: return t < 0.5f ? 2 * t * t : 1 - 2 * (1 - t) * (1 - t);
-		case EaseType.easeInCubic: return t * t * t;
-		case EaseType.easeOutCubic: return 1 - (1 - t) * (1 - t) * (1 - t);
-		case EaseType.easeInBack: return t * t * (2.70158f * t - 1.70158f);
 		case EaseType.easeOutBack: t -= 1; return t * t * (2.70158f * t + 1.70158f) + 1;
-		case EaseType.punch: return Punch(t);
 		default: return 1 - MathF.Pow(2, -10 * t);
 		}
 	}

@@ -105,7 +105,6 @@ public class CatsTest
 	{
 		OpenCats();
 		UnlockManager ulm = UnlockManager.Instance();
-		ulm.SetRankUpFunc();
 		player.SetDistance(3000);
 		Assert.Equal(22, player.GetFish());
 		Assert.Equal(2, player.fishGet);

@@ -40,6 +40,11 @@ public class Database : MonoBehaviour
 		Load();
 	}
 	
+	public virtual void Start ()
+	{
+		UnlockManager.Instance().SetRankUpFunc();
+	}
+	
 	public static long GetTimeSeconds ()
 	{
 		return (long)(DateTime.UtcNow - new DateTime(2014, 11, 1)).TotalSeconds;

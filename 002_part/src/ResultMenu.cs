@@ -302,6 +302,7 @@ public class ResultMenu : MonoBehaviour {
 		int availCat = 0;
 		for(int i = 0; i<Database.Instance().GetCurTeam().weapons.Length; i++) {
 			// Each team weapon entry is cast to an index into the WeaponManager weapons array.
+			if(Database.Instance().GetCurTeam().weapons[i] != WeaponType.None)
 			availCat += WeaponManager.Instance().weapons[(int)Database.Instance().GetCurTeam().weapons[i]].GetAvailableLevelUpTimes();
 		}
 		catUpgradeBtnNum.ShowWithNum(availCat);
