@@ -81,6 +81,9 @@ public class ResultTest
 		Assert.Equal(20001, PlayerPrefs.GetFloat("LevelMaxDistance0"));
 		data.GetCurShip().subships = new[] { SubshipType.Gold, SubshipType.Gold };
 		Assert.Equal(0, rm.GetSubshipBonus());
+		// A team with an empty place still counts its cats' upgrades.
+		data.GetCurTeam().weapons = new[] { WeaponType.Cannon, WeaponType.None };
+		rm.UpdateLevelUpTimes();
 	}
 
 	[Fact]
