@@ -8,8 +8,9 @@ using UnityEngine;
 public class WrapText : MonoBehaviour {
 	public int lineWidth = 36;
 	
-	// The line being filled.
+	// The line being filled, and whether a space was typed before the next word.
 	string line;
+	bool spaced;
 	
 	public virtual void Wrap () {
 		exSpriteFont font = GetComponent(typeof(exSpriteFont)) as exSpriteFont;
@@ -31,6 +32,7 @@ public class WrapText : MonoBehaviour {
 			if(p > 0) result.Append('\n');
 			
 			line = "";
+			spaced = false;
 			string word = "";
 			
 			foreach(char c in paragraphs[p] + " ")
@@ -41,6 +43,7 @@ public class WrapText : MonoBehaviour {
 					word = "";
 					
 					if(c != ' ') Place(c.ToString(), result);
+					else spaced = true;
 				}
 				else
 					word += c;
@@ -57,8 +60,8 @@ public class WrapText : MonoBehaviour {
 		if(word.Length == 0)
 			return;
 		
-		// Latin words are spaced; Chinese characters are not.
-		string space = line.Length > 0 && !IsWide(word[0]) && !IsWide(line[line.Length - 1]) ? " " : "";
+		string space = line.Length > 0 && spaced ? " " : "";
+		spaced = false;
 		
 		if(line.Length > 0 && Width(line) + Width(space + word) > lineWidth)
 		{
