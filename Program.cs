@@ -139,12 +139,12 @@ public class Program
 		cloud.loop = true;
 		(cloud.start = Child<Transform>(ui, "cloudStart")).localPosition = new Vector3(-700, 0, 0);
 		(cloud.end = Child<Transform>(ui, "cloudEnd")).localPosition = new Vector3(700, 0, 0);
-		Transform prefabs = GameManager.NewHolder("Prefabs", null);
-		ui.chestPrefab = GameManager.NewObject("Chest", prefabs, typeof(DropChestAnimHandler));
-		db.boomCoins = GameManager.NewEffect("CoinBurst", prefabs, 0.5f);
+		Transform prefabs = NewHolder("Prefabs", null);
+		ui.chestPrefab = NewObject("Chest", prefabs, typeof(DropChestAnimHandler));
+		db.boomCoins = NewEffect("CoinBurst", prefabs, 0.5f);
 		
 		// The mission row that the mission boards copy; its grade is a sprite.
-		MissionItem missionItem = GameManager.NewObject("MissionItem", prefabs, typeof(MissionItem)).GetComponent<MissionItem>();
+		MissionItem missionItem = NewObject("MissionItem", prefabs, typeof(MissionItem)).GetComponent<MissionItem>();
 		missionItem.grade = Child<exSpriteAnimation>(missionItem, "grade");
 		missionItem.grade.gameObject.AddComponent<exSprite>();
 		(Get<DailyLevelResultMenu>().missionBoard = Child<MissionBoard>(Get<DailyLevelResultMenu>(), "missionBoard")).missionItemPrefab = missionItem.gameObject;
@@ -232,6 +232,10 @@ public class Program
 		
 		Host.EndScene();
 		
+		// Built after the wiring, which would fill the prefabs' empty fields.
+		Cats(gm);
+		Enemies(em);
+		
 		// The ships placeholder takes taps through its collider.
 		rm.shipsEmptyBtn.gameObject.AddComponent<BoxCollider>();
 		
@@ -307,5 +311,160 @@ public class Program
 			else if(f.FieldType == typeof(AudioClip[]))
 				f.SetValue(script, new AudioClip[] { new AudioClip(f.Name + "0"), new AudioClip(f.Name + "1") });
 		}
+	}
+	
+	/// <summary>
+	/// An inactive holder for prefabs: a prefab under it is selfActive, so its copies come out
+	/// active, as a prefab's do.
+	/// </summary>
+	static Transform NewHolder (string name, Transform parent)
+	{
+		GameObject holder = new GameObject(name);
+		holder.SetActive(false);
+		holder.transform.parent = parent;
+		return holder.transform;
+	}
+	
+	static GameObject NewObject (string name, Transform parent, params Type[] components)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent;
+		go.transform.localPosition = Vector3.zero;
+		foreach(Type t in components)
+			go.AddComponent(t);
+		return go;
+	}
+	
+	// A passing effect that goes after life seconds.
+	static GameObject NewEffect (string name, Transform parent, float life)
+	{
+		GameObject go = NewObject(name, parent, typeof(Entity));
+		go.GetComponent<Entity>().SetAutoDestroy(true, life);
+		return go;
+	}
+	
+	static GameObject NewBlast (string name, Transform parent, WeaponFlag flag, float radius)
+	{
+		GameObject go = NewObject(name, parent, typeof(SphereCollider), typeof(ParticleEmitter), typeof(DamageExplosion));
+		go.GetComponent<SphereCollider>().radius = radius;
+		DamageExplosion blast = go.GetComponent<DamageExplosion>();
+		blast.boom = go.GetComponent<ParticleEmitter>();
+		blast.flag = flag;
+		blast.toDestroy = true;
+		return go;
+	}
+	
+	/// <summary>
+	/// The cats by (int)WeaponType: the rich cat with its guard and coins, the beam cats with their
+	/// beams, the dragon ball cat with its ball, the frozen gun's freezing hit, the barrage
+	/// launcher's blasts, and a plain hit for the others.
+	/// </summary>
+	static void Cats (GameManager gm)
+	{
+		Array weapons = Enum.GetValues(typeof(WeaponType));
+		gm.catPrefabs = new GameObject[weapons.Length - 1];
+		Transform holder = NewHolder("prefabs", gm.transform);
+		GameObject boom = NewEffect("Boom", holder, 0.5f);
+		foreach(WeaponType weapon in weapons)
+		{
+			if(weapon == WeaponType.None)
+				continue;
+			GameObject go;
+			if(weapon == WeaponType.RichCat)
+			{
+				go = NewObject(weapon.ToString(), holder, typeof(RichCatController));
+				RichCatController rich = go.GetComponent<RichCatController>();
+				rich.guard = NewObject("guard", go.transform, typeof(Animator), typeof(RichCatGuardAnimation)).GetComponent<RichCatGuardAnimation>();
+				rich.guard.cat = rich;
+				rich.coinPrefab = NewObject("Coin", holder, typeof(SphereCollider), typeof(Entity), typeof(CoinsBullet));
+				rich.coinPrefab.GetComponent<SphereCollider>().radius = 20;
+			}
+			else if(weapon == WeaponType.BeamGun || weapon == WeaponType.LaserGun)
+			{
+				go = NewObject(weapon.ToString(), holder, typeof(BeamWeaponController));
+				BeamWeaponController bwc = go.GetComponent<BeamWeaponController>();
+				BeamWeapon bw = NewObject("beamWeapon", go.transform, typeof(BeamWeapon)).GetComponent<BeamWeapon>();
+				bw.beamHalo = NewObject("halo", bw.transform, typeof(exSpriteAnimation)).GetComponent<exSpriteAnimation>();
+				bw.beamAnimation = NewObject("shot", bw.transform, typeof(exSpriteAnimation)).GetComponent<exSpriteAnimation>();
+				bw.beam = NewObject("beam", bw.transform, typeof(BoxCollider), typeof(Beam)).GetComponent<Beam>();
+				BoxCollider col = bw.beam.GetComponent<BoxCollider>();
+				col.size = new Vector3(1000, 30, 10);
+				col.center = new Vector3(500, 0, 0);
+				bw.beam.gameObject.SetActive(false);
+				bwc.beamWeapons = new BeamWeapon[] { bw };
+				bwc.receiver = NewObject("receiver", go.transform, typeof(BeamAnimationReceiver)).GetComponent<BeamAnimationReceiver>();
+				bwc.receiver.bwc = bwc;
+			}
+			else
+			{
+				go = NewObject(weapon.ToString(), holder, typeof(CatController));
+				CatController cat = go.GetComponent<CatController>();
+				if(weapon == WeaponType.FrozenGun)
+					cat.hurtType = HurtType.Freeze;
+				else if(weapon == WeaponType.BarrageLauncher)
+				{
+					cat.blastPrefab = NewObject("Barrage", holder, typeof(ExplosionGenerator));
+					ExplosionGenerator gen = cat.blastPrefab.GetComponent<ExplosionGenerator>();
+					gen.boom = NewBlast("Blast", holder, WeaponFlag.Player, 60);
+					gen.count = 3;
+					gen.interval = 0.15f;
+					gen.radius = 80;
+				}
+				else if(weapon == WeaponType.Dragonball)
+				{
+					cat.shellPrefab = NewObject("Ball", holder, typeof(SphereCollider), typeof(Entity), typeof(ParticleEmitter), typeof(DragonBall));
+					cat.shellPrefab.GetComponent<SphereCollider>().radius = 25;
+					DragonBall ball = cat.shellPrefab.GetComponent<DragonBall>();
+					ball.ent = cat.shellPrefab.GetComponent<Entity>();
+					ball.trail = cat.shellPrefab.GetComponent<ParticleEmitter>();
+					ball.head = NewObject("head", cat.shellPrefab.transform);
+					ball.boom = boom;
+					ball.speed = 900;
+					ball.lifeTime = 1.5f;
+				}
+			}
+			CatController controller = go.GetComponent<CatController>();
+			controller.weaponType = weapon;
+			controller.text = NewObject("text", go.transform, typeof(exSpriteFont)).GetComponent<exSpriteFont>();
+			controller.text.gameObject.SetActive(false);
+			gm.catPrefabs[(int)weapon] = go;
+		}
+	}
+	
+	/// <summary>
+	/// The enemies by (int)EnemyType, each with its collider, path, HP bar (shown for bosses) and
+	/// blasts; a balloon, and the enemy's blast at the ship.
+	/// </summary>
+	static void Enemies (EnemyManager em)
+	{
+		Transform holder = NewHolder("prefabs", em.transform);
+		GameObject boom = NewEffect("Boom", holder, 0.5f);
+		GameObject coinBurst = NewEffect("CoinBurst", holder, 0.5f);
+		Array types = Enum.GetValues(typeof(EnemyType));
+		em.enemyPrefabs = new GameObject[types.Length];
+		for(int i = 0; i < types.Length; i++)
+		{
+			EnemyType type = (EnemyType)types.GetValue(i);
+			GameObject go = NewObject(type.ToString(), holder, typeof(BoxCollider), typeof(Entity), typeof(Enemy), typeof(StraightPath), typeof(exSprite));
+			go.tag = "Enemy";
+			BoxCollider col = go.GetComponent<BoxCollider>();
+			col.size = type == EnemyType.BossShip ? new Vector3(240, 200, 10) : new Vector3(100, 60, 10);
+			col.isTrigger = true;
+			Enemy ene = go.GetComponent<Enemy>();
+			ene.ent = go.GetComponent<Entity>();
+			ene.ent.alive = true;
+			ene.graphics = new exSprite[] { go.GetComponent<exSprite>() };
+			ene.levelsObj = new GameObject[0];
+			ene.boom = boom;
+			ene.boom_coin = coinBurst;
+			GameObject hp = NewObject("hp", go.transform);
+			hp.transform.localPosition = new Vector3(0, col.size.y / 2 + 20, -1);
+			ene.bar = NewObject("bar", hp.transform, typeof(HPbar)).GetComponent<HPbar>();
+			ene.bar.bar = ene.bar.transform;
+			em.enemyPrefabs[i] = go;
+		}
+		em.balloonPrefab = NewObject("Balloon", holder, typeof(DragCat));
+		em.balloonPrefab.GetComponent<DragCat>().ballon = NewObject("ballon", em.balloonPrefab.transform, typeof(exSprite), typeof(Animator)).GetComponent<exSprite>();
+		em.blastPrefab = NewBlast("EnemyBlast", holder, WeaponFlag.Enemy, 80);
 	}
 }

@@ -13,9 +13,9 @@ public class EnemyManager : MonoBehaviour
 	
 	public Level[] levels;
 	public exSprite[] levelPreview;
-	// Prefabs by (int)EnemyType; plain ones are built when the scene gives none.
+	// Prefabs by (int)EnemyType.
 	public GameObject[] enemyPrefabs;
-	// The balloon and the enemy's blast at the ship; built here.
+	// The balloon and the enemy's blast at the ship.
 	[HideInInspector] public GameObject balloonPrefab;
 	[HideInInspector] public GameObject blastPrefab;
 	public EnemyWarning enemyWarning;
@@ -50,11 +50,6 @@ public class EnemyManager : MonoBehaviour
 		if(instance == null)
 			instance = FindObjectOfType(typeof(EnemyManager)) as EnemyManager;
 		return instance;
-	}
-	
-	public virtual void Awake ()
-	{
-		BuildPrefabs();
 	}
 	
 	public virtual void Start ()
@@ -231,58 +226,5 @@ public class EnemyManager : MonoBehaviour
 	public virtual bool CheckCenterDistance (Transform _t, float _distance)
 	{
 		return _t.position.x - _distance > Camera.main.transform.position.x + screenHalfWidth;
-	}
-	
-	/// <summary>
-	/// Plain prefabs, where the scene gives none, under an inactive holder (their copies come out
-	/// active, as a prefab's do): each enemy with its collider, path, HP bar (shown for bosses) and
-	/// blasts, a balloon, and the enemy's blast at the ship.
-	/// </summary>
-	void BuildPrefabs ()
-	{
-		Transform holder = GameManager.NewHolder("prefabs", transform);
-		GameObject boom = GameManager.NewEffect("Boom", holder, 0.5f);
-		GameObject coinBurst = GameManager.NewEffect("CoinBurst", holder, 0.5f);
-		
-		System.Array types = System.Enum.GetValues(typeof(EnemyType));
-		if (enemyPrefabs == null || enemyPrefabs.Length < types.Length)
-			enemyPrefabs = new GameObject[types.Length];
-		for (int i = 0; i < types.Length; i++)
-		{
-			if (enemyPrefabs[i] != null)
-				continue;
-			
-			EnemyType type = (EnemyType)types.GetValue(i);
-			bool big = type == EnemyType.BossShip;
-			GameObject go = GameManager.NewObject(type.ToString(), holder, typeof(BoxCollider), typeof(Entity), typeof(Enemy), typeof(StraightPath), typeof(exSprite));
-			go.tag = "Enemy";
-			BoxCollider col = go.GetComponent(typeof(BoxCollider)) as BoxCollider;
-			col.size = big ? new Vector3(240, 200, 10) : new Vector3(100, 60, 10);
-			col.isTrigger = true;
-			
-			Enemy ene = go.GetComponent(typeof(Enemy)) as Enemy;
-			ene.ent = go.GetComponent(typeof(Entity)) as Entity;
-			ene.ent.alive = true;
-			ene.graphics = new exSprite[] { go.GetComponent(typeof(exSprite)) as exSprite };
-			ene.levelsObj = new GameObject[0];
-			ene.boom = boom;
-			ene.boom_coin = coinBurst;
-			
-			GameObject hp = GameManager.NewObject("hp", go.transform);
-			hp.transform.localPosition = new Vector3(0, col.size.y / 2 + 20, -1);
-			ene.bar = GameManager.NewObject("bar", hp.transform, typeof(HPbar)).GetComponent(typeof(HPbar)) as HPbar;
-			ene.bar.bar = ene.bar.transform;
-			enemyPrefabs[i] = go;
-		}
-		
-		if (balloonPrefab == null)
-		{
-			balloonPrefab = GameManager.NewObject("Balloon", holder, typeof(DragCat));
-			DragCat balloon = balloonPrefab.GetComponent(typeof(DragCat)) as DragCat;
-			balloon.ballon = GameManager.NewObject("ballon", balloonPrefab.transform, typeof(exSprite), typeof(Animator)).GetComponent(typeof(exSprite)) as exSprite;
-		}
-		
-		if (blastPrefab == null)
-			blastPrefab = GameManager.NewBlast("EnemyBlast", holder, WeaponFlag.Enemy, 80);
 	}
 }

@@ -21,7 +21,7 @@ public class GameManager : MonoBehaviour
 	public DailyLevelResultMenu dailyResultMenu;
 	public CustomButton pauseBtn;
 	public CustomButton skillBtn;
-	// Cat prefabs by (int)WeaponType; plain ones are built when the scene gives none.
+	// Cat prefabs by (int)WeaponType.
 	public GameObject[] catPrefabs;
 	// Seconds from the ship's end to the result.
 	public float resultDelay = 1.5f;
@@ -41,7 +41,6 @@ public class GameManager : MonoBehaviour
 	
 	public virtual void Awake ()
 	{
-		BuildCatPrefabs();
 		// The ship waits, put away, for a run.
 		player.gameObject.SetActive(false);
 	}
@@ -277,129 +276,4 @@ public class GameManager : MonoBehaviour
 		Leave();
 		GameStart();
 	}
-	
-	#region Prefabs
-	/// <summary>
-	/// An inactive holder for prefabs: a prefab under it is selfActive, so its copies come out
-	/// active, as a prefab's do.
-	/// </summary>
-	public static Transform NewHolder (string _name, Transform _parent)
-	{
-		GameObject holder = new GameObject(_name);
-		holder.SetActive(false);
-		holder.transform.parent = _parent;
-		return holder.transform;
-	}
-	
-	public static GameObject NewObject (string _name, Transform _parent, params Type[] _components)
-	{
-		GameObject go = new GameObject(_name);
-		go.transform.parent = _parent;
-		go.transform.localPosition = Vector3.zero;
-		for (int i = 0; i < _components.Length; i++)
-			go.AddComponent(_components[i]);
-		return go;
-	}
-	
-	// A passing effect that goes after _life seconds.
-	public static GameObject NewEffect (string _name, Transform _parent, float _life)
-	{
-		GameObject go = NewObject(_name, _parent, typeof(Entity));
-		(go.GetComponent(typeof(Entity)) as Entity).SetAutoDestroy(true, _life);
-		return go;
-	}
-	
-	public static GameObject NewBlast (string _name, Transform _parent, WeaponFlag _flag, float _radius)
-	{
-		GameObject go = NewObject(_name, _parent, typeof(SphereCollider), typeof(ParticleEmitter), typeof(DamageExplosion));
-		(go.GetComponent(typeof(SphereCollider)) as SphereCollider).radius = _radius;
-		DamageExplosion blast = go.GetComponent(typeof(DamageExplosion)) as DamageExplosion;
-		blast.boom = go.GetComponent(typeof(ParticleEmitter)) as ParticleEmitter;
-		blast.flag = _flag;
-		blast.toDestroy = true;
-		return go;
-	}
-	
-	/// <summary>
-	/// Where the scene gives none: the rich cat with its guard and coins, the beam cats with their
-	/// beams, the dragon ball cat with its ball, the frozen gun's freezing hit, the barrage
-	/// launcher's blasts, and a plain hit for the others.
-	/// </summary>
-	void BuildCatPrefabs ()
-	{
-		Array weapons = Enum.GetValues(typeof(WeaponType));
-		if (catPrefabs == null || catPrefabs.Length < weapons.Length - 1)
-			catPrefabs = new GameObject[weapons.Length - 1];
-		
-		Transform holder = NewHolder("prefabs", transform);
-		GameObject boom = NewEffect("Boom", holder, 0.5f);
-		
-		foreach (WeaponType weapon in weapons)
-		{
-			if (weapon == WeaponType.None || catPrefabs[(int)weapon] != null)
-				continue;
-			
-			GameObject go;
-			if (weapon == WeaponType.RichCat)
-			{
-				go = NewObject(weapon.ToString(), holder, typeof(RichCatController));
-				RichCatController rich = go.GetComponent(typeof(RichCatController)) as RichCatController;
-				rich.guard = NewObject("guard", go.transform, typeof(Animator), typeof(RichCatGuardAnimation)).GetComponent(typeof(RichCatGuardAnimation)) as RichCatGuardAnimation;
-				rich.guard.cat = rich;
-				rich.coinPrefab = NewObject("Coin", holder, typeof(SphereCollider), typeof(Entity), typeof(CoinsBullet));
-				(rich.coinPrefab.GetComponent(typeof(SphereCollider)) as SphereCollider).radius = 20;
-			}
-			else if (weapon == WeaponType.BeamGun || weapon == WeaponType.LaserGun)
-			{
-				go = NewObject(weapon.ToString(), holder, typeof(BeamWeaponController));
-				BeamWeaponController bwc = go.GetComponent(typeof(BeamWeaponController)) as BeamWeaponController;
-				BeamWeapon bw = NewObject("beamWeapon", go.transform, typeof(BeamWeapon)).GetComponent(typeof(BeamWeapon)) as BeamWeapon;
-				bw.beamHalo = NewObject("halo", bw.transform, typeof(exSpriteAnimation)).GetComponent(typeof(exSpriteAnimation)) as exSpriteAnimation;
-				bw.beamAnimation = NewObject("shot", bw.transform, typeof(exSpriteAnimation)).GetComponent(typeof(exSpriteAnimation)) as exSpriteAnimation;
-				bw.beam = NewObject("beam", bw.transform, typeof(BoxCollider), typeof(Beam)).GetComponent(typeof(Beam)) as Beam;
-				BoxCollider col = bw.beam.GetComponent(typeof(BoxCollider)) as BoxCollider;
-				col.size = new Vector3(1000, 30, 10);
-				col.center = new Vector3(500, 0, 0);
-				bw.beam.gameObject.SetActive(false);
-				bwc.beamWeapons = new BeamWeapon[] { bw };
-				bwc.receiver = NewObject("receiver", go.transform, typeof(BeamAnimationReceiver)).GetComponent(typeof(BeamAnimationReceiver)) as BeamAnimationReceiver;
-				bwc.receiver.bwc = bwc;
-			}
-			else
-			{
-				go = NewObject(weapon.ToString(), holder, typeof(CatController));
-				CatController cat = go.GetComponent(typeof(CatController)) as CatController;
-				if (weapon == WeaponType.FrozenGun)
-					cat.hurtType = HurtType.Freeze;
-				else if (weapon == WeaponType.BarrageLauncher)
-				{
-					cat.blastPrefab = NewObject("Barrage", holder, typeof(ExplosionGenerator));
-					ExplosionGenerator gen = cat.blastPrefab.GetComponent(typeof(ExplosionGenerator)) as ExplosionGenerator;
-					gen.boom = NewBlast("Blast", holder, WeaponFlag.Player, 60);
-					gen.count = 3;
-					gen.interval = 0.15f;
-					gen.radius = 80;
-				}
-				else if (weapon == WeaponType.Dragonball)
-				{
-					cat.shellPrefab = NewObject("Ball", holder, typeof(SphereCollider), typeof(Entity), typeof(ParticleEmitter), typeof(DragonBall));
-					(cat.shellPrefab.GetComponent(typeof(SphereCollider)) as SphereCollider).radius = 25;
-					DragonBall ball = cat.shellPrefab.GetComponent(typeof(DragonBall)) as DragonBall;
-					ball.ent = cat.shellPrefab.GetComponent(typeof(Entity)) as Entity;
-					ball.trail = cat.shellPrefab.GetComponent(typeof(ParticleEmitter)) as ParticleEmitter;
-					ball.head = NewObject("head", cat.shellPrefab.transform);
-					ball.boom = boom;
-					ball.speed = 900;
-					ball.lifeTime = 1.5f;
-				}
-			}
-			
-			CatController controller = go.GetComponent(typeof(CatController)) as CatController;
-			controller.weaponType = weapon;
-			controller.text = NewObject("text", go.transform, typeof(exSpriteFont)).GetComponent(typeof(exSpriteFont)) as exSpriteFont;
-			controller.text.gameObject.SetActive(false);
-			catPrefabs[(int)weapon] = go;
-		}
-	}
-	#endregion
 }
