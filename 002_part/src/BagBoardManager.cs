@@ -39,7 +39,6 @@ public class BagBoardManager : MonoBehaviour
 		}
 		
 		InfoObj.SetActive(false);
-		itemDrawInfo = string.Empty;
 		board.itemName.text = string.Empty;
 		board.itemDesc.text = string.Empty;
 		board.redeemBtn.gameObject.SetActive(false);

@@ -50,7 +50,6 @@ public class BagItemSlot : MonoBehaviour
 	
 	public virtual void OnMouseUpAsButton ()
 	{
-		isSelected = true;
 		board.UpdateBagBoard(this);
 	}
 }

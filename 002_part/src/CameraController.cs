@@ -27,10 +27,7 @@ public class CameraController : MonoBehaviour {
 	}
 	
 	public virtual void MoveToMenu (Menu menu) {
-		GameMenu target = null;
-		
-		if(menu == Menu.Title)
-			target = MenuSystem.Instance().titleMenu;
+		GameMenu target = MenuSystem.Instance().titleMenu;
 		
 		if(target != null && target.cameraTarget != null)
 			transform.position = new Vector3(target.cameraTarget.position.x, target.cameraTarget.position.y, transform.position.z);

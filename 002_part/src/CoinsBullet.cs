@@ -9,7 +9,7 @@ public class CoinsBullet : ThrowObject
 
     private Transform myTransform;
     private bool toDestroy;
-    public override void ToDestroy()
+    public virtual void ToDestroy()
     {
         toDestroy = true;
     }

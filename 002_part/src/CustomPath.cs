@@ -26,14 +26,4 @@ public class CustomPath : MonoBehaviour
 	public virtual void Update ()
 	{
 	}
-	
-	public virtual void StopMove ()
-	{
-		stopMove = true;
-	}
-	
-	public virtual void ResumeMove ()
-	{
-		stopMove = false;
-	}
 }

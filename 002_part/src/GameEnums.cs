@@ -48,7 +48,5 @@ public enum SubshipType
 
 public enum Menu
 {
-	Title,
-	Base,
-	Game
+	Title
 }

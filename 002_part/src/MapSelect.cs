@@ -38,7 +38,7 @@ public class MapSelect : ScrollingList {
 	/// <summary>
 	/// Returns the level under the current snap position, which may still be locked.
 	/// </summary>
-	public override Level GetSelectedLevel (){
+	public virtual Level GetSelectedLevel (){
 		return mapLevels[curIndex].levelInfo;
 	}
 	

@@ -18,7 +18,6 @@ public class ScoreManager : MonoBehaviour
 	[HideInInspector] public int score;
 	[HideInInspector] public int coins;
 	[HideInInspector] public int chain;
-	[HideInInspector] public int maxChain;
 	[HideInInspector] public float[] damages = new float[Enum.GetValues(typeof(HurtType)).Length];
 	
 	public static ScoreManager Instance() {
@@ -33,7 +32,6 @@ public class ScoreManager : MonoBehaviour
 		score = 0;
 		coins = 0;
 		chain = 0;
-		maxChain = 0;
 		damages = new float[Enum.GetValues(typeof(HurtType)).Length];
 		UpdateText();
 	}
@@ -74,7 +72,6 @@ public class ScoreManager : MonoBehaviour
 	public virtual void AddChain ()
 	{
 		chain++;
-		maxChain = Mathf.Max(maxChain, chain);
 		UpdateText();
 	}
 	

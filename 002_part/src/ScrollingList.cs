@@ -66,13 +66,6 @@ public class ScrollingList : MonoBehaviour {
 	public virtual void EndScrolling () {
 	}
 	
-	/// <summary>
-	/// A plain list holds no levels.
-	/// </summary>
-	public virtual Level GetSelectedLevel () {
-		return null;
-	}
-	
 	// The finger's position in the world.
 	protected Vector3 PointerPosition () {
 		return Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Camera.main.nearClipPlane));

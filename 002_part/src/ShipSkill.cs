@@ -12,7 +12,6 @@ public class ShipSkill : MonoBehaviour
 	[HideInInspector] public Action rebornFunc;
 	[HideInInspector] public string itemName;
 	[HideInInspector] public float charge;
-	[HideInInspector] public int level;
 	
 	public float interval = 20;
 	public EnergyPoint[] energyPoints = new EnergyPoint[0];
@@ -77,7 +76,6 @@ public class ShipSkill : MonoBehaviour
 	
 	public virtual void LevelUp (int _level)
 	{
-		level = _level;
 	}
 	
 	public virtual void Reborn ()

@@ -11,7 +11,6 @@ public class ShopIAPItem
 {
 	public string type;
 	public string productName;
-	public string price;
 	public string productID;
 	
 	Hashtable product;
@@ -21,7 +20,6 @@ public class ShopIAPItem
 		product = _product;
 		type = (string)_product["type"];
 		productName = (string)_product["productname"];
-		price = (string)_product["price"];
 		productID = (string)_product["productid"];
 	}
 	

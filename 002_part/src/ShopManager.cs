@@ -10,9 +10,7 @@ public class ShopManager : MonoBehaviour
 	static ShopManager instance;
 	
 	public string crazySlotProduct = "crazy_slot";
-	public string crazySlotPrice = "6";
 	public string specialPackProduct = "special_pack_{0}";
-	public string specialPackPrice = "6";
 	
 	public static ShopManager Instance() {
 		if(instance == null)
@@ -25,7 +23,6 @@ public class ShopManager : MonoBehaviour
 		var data = new Hash();
 		data.Add("type", "crazyslot");
 		data.Add("productname", "CrazySlot");
-		data.Add("price", crazySlotPrice);
 		data.Add("productid", crazySlotProduct);
 		
 		ShopIAPItem iap = new ShopIAPItem();
@@ -39,7 +36,6 @@ public class ShopManager : MonoBehaviour
 		data.Add("type", "specialpack");
 		data.Add("index", _packIndex);
 		data.Add("productname", "SpecialPack" + _packIndex);
-		data.Add("price", specialPackPrice);
 		data.Add("productid", string.Format(specialPackProduct, _packIndex));
 		
 		ShopIAPItem iap = new ShopIAPItem();

@@ -33,14 +33,14 @@ public class StraightPath : CustomPath
         }
     }
 
-    public override void StopMove()
+    public virtual void StopMove()
     {
         // Pausing only toggles velocityOff, leaving velocity intact so ResumeMove restarts at the
         // same speed.
         ent.velocityOff = true;
     }
 
-    public override void ResumeMove()
+    public virtual void ResumeMove()
     {
         ent.velocityOff = false;
     }

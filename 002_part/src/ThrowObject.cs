@@ -48,11 +48,6 @@ public class ThrowObject : MonoBehaviour
 		ent.alive = false;
 	}
 	
-	public virtual void ToDestroy ()
-	{
-		Destroy(gameObject);
-	}
-	
 	public virtual void OnTriggerEnter (Collider other)
 	{
 	}

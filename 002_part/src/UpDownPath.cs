@@ -20,9 +20,6 @@ public class UpDownPath : CustomPath
 	
 	public override void Update ()
 	{
-		if (stopMove)
-			return;
-		
 		toggle += TimerController.deltaTime;
 		Vector3 pos = myTransform.position;
 		pos.y = baseY + amplitude * Mathf.Sin(toggle * 2 * Mathf.PI / period);
