@@ -143,6 +143,8 @@ public class Program
 		ui.chestPrefab = NewObject("Chest", prefabs, typeof(DropChestAnimHandler));
 		db.boomCoins = NewEffect("CoinBurst", prefabs, 0.5f);
 		
+		MissionManager.Instance().missionIcons = Array.ConvertAll(Enum.GetNames(typeof(EMissionType)), n => NewObject(n + "Icon", prefabs));
+		
 		// The mission row that the mission boards copy; its grade is a sprite.
 		MissionItem missionItem = NewObject("MissionItem", prefabs, typeof(MissionItem)).GetComponent<MissionItem>();
 		missionItem.grade = Child<exSpriteAnimation>(missionItem, "grade");

@@ -17,10 +17,9 @@ public class TutorialFlow : MonoBehaviour
 	
 	public MenuSystem ui;
 	
-	// Plain flows: the buttons to tap, in order, their instructions (keys of the "Tutorial" sheet)
-	// and the hand's offset. Their last stage is the last target.
+	// Plain flows: the buttons to tap, in order, and the hand's offset. Their last stage is the
+	// last target.
 	public GameObject[] targets;
-	public string[] instructions;
 	public Vector3 offset = new Vector3(-100, 100, 0);
 	
 	// The last stage of a flow with its own file (stages 0, 1, 2).
@@ -195,10 +194,7 @@ public class TutorialFlow : MonoBehaviour
 				{
 					stage = i;
 					SetTarget(targets[i], offset);
-					if(instructions != null && i < instructions.Length)
-						SetInstruction(Language.Get(instructions[i], "Tutorial"));
-					else
-						SetInstruction(string.Empty);
+					SetInstruction(string.Empty);
 				}
 				return;
 			}
