@@ -485,45 +485,18 @@ public class Player
 /// its team and subships. Levels run from 0 to maxLevel like a cat's.
 /// </summary>
 [Serializable]
-public class ShipData
+public class ShipData : Upgradable
 {
 	public int id;
 	public string name;
 	public string description;
-	public ItemState itemState;
 	public int cats;
 	public int coins;
 	public int fish;
 	public int requireLevel;
 	public bool newGet;
-	public int level;
-	public int maxLevel;
-	public LevelupCost[] levelupCosts;
 	public CatTeam team;
 	public SubshipType[] subships;
-	
-	public virtual int GetLevel ()
-	{
-		return level;
-	}
-	
-	public virtual void Levelup ()
-	{
-		level = Mathf.Min(level + 1, maxLevel);
-	}
-	
-	public virtual LevelupCost GetLevelupCost ()
-	{
-		return levelupCosts[Mathf.Clamp(level, 0, levelupCosts.Length - 1)];
-	}
-	
-	public virtual int GetAvailableLevelUpTimes ()
-	{
-		if(itemState != ItemState.Bought)
-			return 0;
-		
-		return LevelupCost.GetAvailableTimes(levelupCosts, level, maxLevel);
-	}
 	
 	public virtual int GetSubShipNum (SubshipType _type)
 	{

@@ -43,38 +43,46 @@ public class WeaponManager : MonoBehaviour
 }
 
 /// <summary>
-/// One cat. Levels run from 0 to maxLevel; levelupCosts[n] is the price of going from level n
-/// to n + 1.
+/// One cat.
 /// </summary>
 [Serializable]
-public class Weapon
+public class Weapon : Upgradable
 {
 	public string name;
-	public int level;
-	public int maxLevel;
-	public ItemState itemState;
 	// 1 while the cat is newly got and not yet seen.
 	public int newGet;
 	public int mood = Database.MAX_MOOD;
-	public LevelupCost[] levelupCosts;
 	
 	// Scene object shown by CatUpgradePanel for this cat; set by the start.
 	[XmlIgnore]
 	public GameObject upgradeMenu;
+	
+	public virtual void SetLevel (int _level)
+	{
+		level = Mathf.Clamp(_level, 0, maxLevel);
+	}
+}
+
+/// <summary>
+/// A cat or a ship: levels run from 0 to maxLevel; levelupCosts[n] is the price of going from
+/// level n to n + 1.
+/// </summary>
+[Serializable]
+public class Upgradable
+{
+	public ItemState itemState;
+	public int level;
+	public int maxLevel;
+	public LevelupCost[] levelupCosts;
 	
 	public virtual int GetLevel ()
 	{
 		return level;
 	}
 	
-	public virtual void SetLevel (int _level)
-	{
-		level = Mathf.Clamp(_level, 0, maxLevel);
-	}
-	
 	public virtual void Levelup ()
 	{
-		SetLevel(level + 1);
+		level = Mathf.Min(level + 1, maxLevel);
 	}
 	
 	public virtual LevelupCost GetLevelupCost ()
@@ -83,14 +91,29 @@ public class Weapon
 	}
 	
 	/// <summary>
-	/// How many level-ups in a row the player's coins and fish pay for now; 0 for a cat not owned.
+	/// How many level-ups in a row the player's coins and fish pay for now; 0 for one not owned.
 	/// </summary>
 	public virtual int GetAvailableLevelUpTimes ()
 	{
 		if(itemState != ItemState.Bought)
 			return 0;
 		
-		return LevelupCost.GetAvailableTimes(levelupCosts, level, maxLevel);
+		Player player = Database.Instance().player;
+		int coins = player.GetCoins();
+		int fish = player.GetFish();
+		int times = 0;
+		
+		for(int lv = level; lv < maxLevel && lv < levelupCosts.Length; lv++)
+		{
+			if(coins < levelupCosts[lv].coins || fish < levelupCosts[lv].fish)
+				break;
+			
+			coins -= levelupCosts[lv].coins;
+			fish -= levelupCosts[lv].fish;
+			times++;
+		}
+		
+		return times;
 	}
 }
 
@@ -101,24 +124,4 @@ public class LevelupCost
 	public int coins;
 	[XmlAttribute]
 	public int fish;
-	
-	public static int GetAvailableTimes (LevelupCost[] _costs, int _level, int _maxLevel)
-	{
-		Player player = Database.Instance().player;
-		int coins = player.GetCoins();
-		int fish = player.GetFish();
-		int times = 0;
-		
-		for(int lv = _level; lv < _maxLevel && lv < _costs.Length; lv++)
-		{
-			if(coins < _costs[lv].coins || fish < _costs[lv].fish)
-				break;
-			
-			coins -= _costs[lv].coins;
-			fish -= _costs[lv].fish;
-			times++;
-		}
-		
-		return times;
-	}
 }
