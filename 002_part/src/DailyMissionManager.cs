@@ -109,7 +109,6 @@ public class DailyMissionManager : MonoBehaviour
 		Database data = Database.Instance();
 		data.AddCoins(reward.coins);
 		data.AddFish(reward.fish);
-		data.Save();
 		return true;
 	}
 }

@@ -43,7 +43,6 @@ public class DailyRewardManager : MonoBehaviour
 		Database data = Database.Instance();
 		data.AddCoins(rewardCoins);
 		data.AddFish(rewardFish);
-		data.Save();
 		
 		AudioManager am = AudioManager.Instance();
 		am.PlaySound(am.upgradeClip);

@@ -35,7 +35,6 @@ public class ShopPack : MonoBehaviour
 		Database data = Database.Instance();
 		data.AddCoins(coins);
 		data.AddFish(fish);
-		data.Save();
 		
 		AudioManager am = AudioManager.Instance();
 		am.PlaySound(am.upgradeClip);
