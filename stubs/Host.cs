@@ -75,20 +75,10 @@ namespace UnityEngine
 			if (g != null && !g.destroyed) Scene.Send(g, msg, null, false, SendMessageOptions.DontRequireReceiver);
 		}
 
-		public static bool Tap (string path)
-		{
-			GameObject g = Find(path);
-			if (g == null) return false;
-			Input.Press(ScreenSpot(g));
-			Mouse(g, "OnMouseDown");
-			Frame();
-			Input.Release();
-			Mouse(g, "OnMouseUp");
-			Mouse(g, "OnMouseUpAsButton");
-			Frame();
-			return true;
-		}
-		public static bool Swipe (string path, float dx)
+		public static bool Tap (string path) { return Press(path, 0, 0); }
+		public static bool Swipe (string path, float dx) { return Press(path, dx, 10); }
+		/// Finger down on PATH, moved DX pixels over the given frames, finger up.
+		static bool Press (string path, float dx, int moves)
 		{
 			GameObject g = Find(path);
 			if (g == null) return false;
@@ -96,8 +86,8 @@ namespace UnityEngine
 			Input.Press(p);
 			Mouse(g, "OnMouseDown");
 			Frame();
-			for (int i = 1; i <= 10; i++) {
-				Input.Move(p + new Vector3(dx * i / 10f, 0, 0));
+			for (int i = 1; i <= moves; i++) {
+				Input.Move(p + new Vector3(dx * i / moves, 0, 0));
 				Mouse(g, "OnMouseDrag");
 				Frame();
 			}
