@@ -6,7 +6,7 @@ using UnityEngine;
 public enum LanguageCode { EN, ZH }
 
 public static class Language {
-	const string prefKey = "M2H_lastLanguage";
+	const string prefKey = "language";
 	static readonly Dictionary<LanguageCode, Dictionary<string, string>> tables = new Dictionary<LanguageCode, Dictionary<string, string>>();
 
 	public static LanguageCode CurrentLanguage () {

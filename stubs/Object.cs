@@ -184,8 +184,8 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public class RequireComponent : Attribute
 	{
-		public Type m_Type0;
-		public RequireComponent (Type t) { m_Type0 = t; }
+		public Type needed;
+		public RequireComponent (Type t) { needed = t; }
 	}
 
 	/// A running coroutine, and what one may yield.

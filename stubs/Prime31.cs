@@ -23,7 +23,7 @@ namespace Prime31 {
 		public enum GooglePurchaseState { Purchased }
 		public string productId;
 		public GooglePurchaseState purchaseState;
-		public override string ToString () { return "<GooglePurchase> productId: " + productId + ", state: " + purchaseState; }
+		public override string ToString () { return productId + " (" + purchaseState + ")"; }
 	}
 
 	public class GoogleSkuInfo {

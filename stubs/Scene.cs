@@ -57,7 +57,7 @@ namespace UnityEngine
 			}
 			if (type == typeof(Transform)) return g.tr;
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-				if (g.GetComponent(r.m_Type0) == null) AddComponent(g, r.m_Type0);
+				if (g.GetComponent(r.needed) == null) AddComponent(g, r.needed);
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.go = g;
 			g.components.Add(c);
@@ -133,7 +133,7 @@ namespace UnityEngine
 				foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToList())
 					if (!mb.destroyed) found |= Invoke(mb, name, arg, hasArg);
 			if (!found && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + name + " has no receiver!");
+				Debug.LogError("No script on this object takes the message " + name);
 			return found;
 		}
 
@@ -142,7 +142,7 @@ namespace UnityEngine
 		{
 			if (routine == null) { Debug.LogError("StartCoroutine: routine is null"); return null; }
 			if (mb.go == null || !mb.go.activeInHierarchy) {
-				Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
+				Debug.LogError("Can't run a coroutine on '" + mb.name + "': its object is not active");
 				return null;
 			}
 			var c = new Coroutine { owner = mb, routine = routine, lastFrame = -1 };
@@ -196,7 +196,7 @@ namespace UnityEngine
 		internal static void Destroy (Object obj)
 		{
 			if (obj == null) return;
-			if (obj is Transform) { Debug.LogError("Destroying the transform component is not allowed."); return; }
+			if (obj is Transform) { Debug.LogError("A transform can't be destroyed alone; destroy its object"); return; }
 			pending.Add(obj);
 		}
 		internal static void DestroyPending ()
@@ -246,7 +246,7 @@ namespace UnityEngine
 		static readonly HashSet<Type> coreTypes = new HashSet<Type> { typeof(Object), typeof(Component), typeof(Behaviour), typeof(MonoBehaviour) };
 		internal static Object Instantiate (Object original, Vector3? pos, Quaternion? rot)
 		{
-			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
+			if (original == null) throw new ArgumentException("Nothing to copy: the original is null");
 			GameObject src = original as GameObject ?? (original as Component)?.go;
 			if (src == null) { Object o = original.CloneRaw(); o.id = new Object().id; return o; }
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);

@@ -109,12 +109,12 @@ public class iTween : MonoBehaviour {
 	}
 
 	static float Punch (float t) {
-		return t <= 0 || t >= 1 ? 0 : MathF.Pow(2, -10 * t) * MathF.Sin(t * 2 * MathF.PI / 0.3f);
+		return MathF.Sin(4 * MathF.PI * t) * (1 - t);
 	}
 
 	static float Ease (EaseType e, float t) {
 		switch (e) {
-		case EaseType.spring: return (MathF.Sin(t * MathF.PI * (0.2f + 2.5f * t * t * t)) * MathF.Pow(1 - t, 2.2f) + t) * (1 + 1.2f * (1 - t));
+		case EaseType.spring: return 1 - MathF.Cos(3 * MathF.PI * t) * MathF.Pow(1 - t, 4);
 		case EaseType.easeInQuad: return t * t;
 		case EaseType.easeOutQuad: return t * (2 - t);
 		case EaseType.easeInOutQuad: return t < 0.5f ? 2 * t * t : 1 - 2 * (1 - t) * (1 - t);

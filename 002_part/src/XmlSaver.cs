@@ -10,7 +10,7 @@ using UnityEngine;
 /// </summary>
 public class XmlSaver
 {
-	const string KEY = "CatShip";
+	const string KEY = "GameData";
 	
 	public static string Encrypt (string _text)
 	{
