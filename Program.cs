@@ -163,6 +163,14 @@ public class Program
 		rp.scrollingList = Child<ScrollingBlockList>(rp, "scrollingList");
 		rp.scrollingList.blockNum = 2;
 		
+		// The base screen's ship tip: the tap layer over the board, the ship upgrade button, the tip bar.
+		TutorialManager tm = TutorialManager.Instance();
+		tm.shipBoard = rm.shipSelectBoard;
+		tm.tapBtn = Child<CustomButton>(Child<Transform>(bm, "tapLayer"), "tapBtn");
+		tm.tapBtn.transform.parent.gameObject.SetActive(false);
+		tm.shipUpgradeBtn = Child<Transform>(bm, "shipUpgradeBtn");
+		(tm.tipBar = Child<TipBar>(bm, "tipBar")).gameObject.SetActive(false);
+		
 		// The six present packs.
 		PresentMenu pm = Get<PresentMenu>();
 		pm.scrollingList = Child<ScrollingBlockList>(pm, "scrollingList");
@@ -241,7 +249,6 @@ public class Program
 		// The ships placeholder takes taps through its collider.
 		rm.shipsEmptyBtn.gameObject.AddComponent<BoxCollider>();
 		
-		TutorialManager tm = TutorialManager.Instance();
 		tm.flows = new TutorialFlow[] { Flow<TutorialFlow>(tm, rm.itemBtn), Flow<TutorialFlow>(tm, rm.catsBtn, upgradePanel.upgradeBtn),
 			Flow<TutorialSlotCat>(tm), Flow<TutorialFlow>(tm, rm.shipsBtn), Flow<TutorialFlow>(tm, rm.presentBtn, pm.presentButtons[0]),
 			Flow<TutorialDeparture>(tm), Flow<TutorialFlow>(tm, rm.catsBtn), Flow<TutorialSelectNewCat>(tm) };

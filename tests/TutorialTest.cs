@@ -13,7 +13,7 @@ public class TutorialTest
 	}
 
 	[Fact]
-	public void NewPlayerFollowsGiftThenDepartureAndFinishedOnesStayDone ()
+	public void NewPlayerGoesThroughEveryTutorialInOneSitting ()
 	{
 		Play play = new Play().ToHub();
 		ReadyMenu rm = MenuSystem.Instance().readyMenu;
@@ -36,10 +36,26 @@ public class TutorialTest
 		Assert.False(tm.InTutorial());
 		Assert.False(tm.hand.activeSelf || tm.instruction.gameObject.activeSelf);
 
-		new Play(play.dataDir).ToHub();
-		Assert.Equal(new[] { 1, 1, 1, 1, 0, 0, 1, 1 }, flags);
+		play.Do("wait 200", "tap LevelupPanel/backBtn", "wait 3", "back", "wait 3");
 		Assert.True(tm.InTutorial(TutorialStage.UpgradeCat));
-		HandAt(MenuSystem.Instance().readyMenu.catsBtn, -100, 100);
+		HandAt(rm.catsBtn, -100, 100);
+		play.Do("tap ReadyMenu/catsBtn", "wait 2", "tap CatUpgradePanel/upgradeBtn", "wait 1", "back", "wait 1", "back", "wait 3");
+		Assert.True(tm.InTutorial(TutorialStage.FeedCat));
+		play.Do("tap ReadyMenu/catsBtn", "wait 2", "back", "wait 1", "back", "wait 2");
+		Assert.True(tm.InTutorial(TutorialStage.UpgradeShip));
+		HandAt(rm.shipsBtn, -100, 100);
+		play.Do("tap ReadyMenu/shipsBtn", "tap ReadyMenu/catsBtn", "wait 2", "back", "wait 1", "back", "wait 2");
+		Assert.True(tm.InTutorial(TutorialStage.SlotCat));
+		play.Do("tap ReadyMenu/catsBtn", "wait 2", "tap CatsMenu/slotBtn", "wait 2", "tap CatSlotMenu/advanceSlotBtn", "wait 6",
+			"tap SlotPanel/backBtn", "wait 1", "tap CatSlotMenu/backBtn", "wait 3", "tap CatsMenu/backBtn", "wait 3");
+		Assert.True(tm.InTutorial(TutorialStage.Item));
+		HandAt(rm.itemBtn, -100, 100);
+		play.Do("tap ReadyMenu/itemBtn", "tap ReadyMenu/readyBtn", "wait 1", "tap ReadyPanel/catTeamBar/slot1");
+		Assert.True(tm.InTutorial(TutorialStage.SelectNewCat));
+		Assert.Contains("TutorialManager/instruction: Now pick your new cat!", play.Screen());
+		play.Do("tap ReadyPanel/catTeamBar/catSelectBar/cat0");
+		Assert.False(tm.InTutorial());
+		Assert.True(tm.FinishAllTutorials());
 	}
 
 	[Fact]
@@ -102,6 +118,14 @@ public class TutorialTest
 		Assert.True(team.catMoodTip.gameObject.activeSelf);
 		play.Do("wait 1", "tap TutorialCatMoodTip");
 		Assert.False(team.catMoodTip.gameObject.activeSelf);
+
+		Program.Get<BaseMenu>().gameObject.SetActive(true);
+		Program.Get<TutorialBasementTip>().ShowMenu();
+		Assert.False(tm.shipBoard.list.enabled);
+		Assert.Contains("BaseMenu/tipBar/text: Upgrade your ship !", play.Do("wait 1", "tap TutorialBasementTip", "screen"));
+		Assert.Equal(tm.shipUpgradeBtn.position, tm.tapBtn.transform.position);
+		play.Do("tap BaseMenu/tapLayer/tapBtn");
+		Assert.True(tm.shipBoard.list.enabled && !tm.tipBar.gameObject.activeSelf);
 
 		TutorialGoalTip goal = Program.Get<TutorialGoalTip>();
 		goal.ShowMenu();

@@ -307,11 +307,13 @@ public class ReadyMenu : GameMenu
 			}
 		
 		// With tutorials[3] done or the UpgradeShip stage active, the empty placeholder stops
-		// taking clicks; otherwise the real ships button is hidden.
+		// taking clicks and the real ships button shows; otherwise the real ships button is hidden.
 		if (Database.Instance().tutorials[3] == 0 ||
 		    TutorialManager.Instance().InTutorial(TutorialStage.UpgradeShip))
+		{
 		    shipsEmptyBtn.gameObject.collider.enabled = false;
-		
+		    shipsBtn.gameObject.SetActive(true);
+		}
 		else
 			shipsBtn.gameObject.SetActive(false);
 		

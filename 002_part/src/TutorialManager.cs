@@ -16,15 +16,10 @@ public class TutorialManager : MonoBehaviour
 	public GameObject hand;
 	public exSpriteFont instruction;
 	
-	// Pieces of the older base screen's ship tip (TutorialBasementTip). That screen is not built,
-	// so the scene stand-in leaves them alone.
-	[HideInInspector]
+	// Pieces of the older base screen's ship tip (TutorialBasementTip).
 	public ShipBoard shipBoard;
-	[HideInInspector]
 	public CustomButton tapBtn;
-	[HideInInspector]
 	public Transform shipUpgradeBtn;
-	[HideInInspector]
 	public TipBar tipBar;
 	
 	static TutorialManager instance;
