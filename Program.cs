@@ -66,7 +66,7 @@ public class Program
 		{
 			GameObject menu = new GameObject(t.Name);
 			menu.AddComponent(t);
-			menu.SetActive(false);
+			menu.SetActive(t == typeof(InfoMenu));
 			roots.Add(menu);
 		}
 		

@@ -28,6 +28,8 @@ public class CatsTest
 		Assert.Contains("CatUpgradePanel/textName: Cannon Cat", screen);
 		Assert.Contains("CatUpgradePanel/textLevel: LV: 2", screen);
 		Assert.Contains("CatUpgradePanel/textCoins: 1,000", screen);
+		Assert.Contains("CatsMenu/slotList/catsList/cat3: Cannon Cat LV 1", screen);
+		Assert.Contains("InfoMenu/textCoins: 4,500", screen);
 		Assert.Equal(1, cats[(int)WeaponType.Cannon].level);
 		Assert.Equal(4500, player.GetCoins());
 

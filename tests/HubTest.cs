@@ -85,6 +85,7 @@ public class HubTest
 		Assert.Equal(0, AudioManager.Instance().bgm.volume);
 		Assert.Contains("OptionMenu/textLanguage: ZH", play.Screen());
 		Assert.Contains("ReadyMenu/mapPreview/tName: 阳光港湾", play.Screen());
+		Assert.Contains("ship100000: 猫咪小船\n", play.Screen());
 
 		AudioManager.fxVol = AudioManager.bgmVol = 1;
 		play = new Play(play.dataDir).ToHub();

@@ -85,8 +85,7 @@ public class PresentShopTest
 		Assert.Equal(coins + 50000, P.GetCoins());
 		Assert.Equal(2, Num("ITEM_3"));
 		Assert.Contains("pack1/gotBtn", play.Screen());
-		play.Do("tap MessageBox/okBtn", "tap PresentMenu/backBtn", "wait 1");
-		MenuSystem.Instance().ShowShopMenu();
+		play.Do("tap MessageBox/okBtn", "tap PresentMenu/backBtn", "wait 1", "tap InfoMenu/coinsBtn", "wait 1", "tap CoinsPanel/bShop");
 		play.Do("wait 1", "tap ShopMenu/fish_pack/buyBtn");
 		Assert.Equal(fish + 110, P.GetFish());
 		StageButton().RequestUnlock();

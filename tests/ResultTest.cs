@@ -89,11 +89,14 @@ public class ResultTest
 	[Fact]
 	public void DailyLevelCountsMissionRewardsAndSellsThroughBilling ()
 	{
-		Play play = Run("ReadyMenu/bLevel", "DailyLevelPanel/playBtn");
+		Play play = new Play().ToHub();
 		ScoreManager sm = ScoreManager.Instance();
+		string screen = play.Do("tap ReadyMenu/bLevel", "wait 1", "tap DailyLevelPanel/playBtn", "wait 7", "tap InGameUI/pauseBtn", "screen");
+		Assert.Contains("tDescription: Sail 50 km\nPauseMenu/missionBoard/MissionItem(Clone)/progressBar/bar\nPauseMenu/missionBoard/MissionItem(Clone)/tProgress: " + (int)sm.GetDistance() + "/50", screen);
+		GameManager.Instance().pauseMenu.Die();
 		sm.distance = 60;
 		sm.coins = 70;
-		string screen = play.Do("wait 8", "screen");
+		screen = play.Do("wait 8", "screen");
 		Assert.Contains("MissionItem(Clone)/tProgress: 50/50", screen);
 		Assert.Contains("DailyLevelResultMenu/tFish: 23\nDailyLevelResultMenu/tCoins: 5070", screen);
 		Assert.Contains("DailyLevelResultMenu/tRemains: Plays left: 2", screen);

@@ -33,6 +33,12 @@ public class CatInfo : MonoBehaviour
 			panel.HideMenu();
 	}
 	
+	// Levels change while the menu is open (cat upgrade), so the text follows each frame.
+	public virtual void Update ()
+	{
+		UpdateInfo();
+	}
+	
 	public virtual void UpdateInfo ()
 	{
 		Weapon w = WeaponManager.Instance().weapons[(int)weapon];

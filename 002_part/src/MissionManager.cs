@@ -66,6 +66,7 @@ public class MissionManager : MonoBehaviour
 	
 	public virtual List<MissionDetail> GetCurMissions ()
 	{
+		UpdateScoreMissions();
 		return curMissions;
 	}
 	

@@ -20,11 +20,16 @@ public class ShipInfo : MonoBehaviour
 	
 	public virtual void UpdateInfo ()
 	{
-		string text = shipData.name;
+		string text = Language.Get(shipData.name, "Ships");
 		if(shipData.itemState != ItemState.Bought)
 			text += " (" + shipData.itemState + ")";
 		if(shipData.newGet)
 			text += " NEW";
 		((exSpriteFont)GetComponent(typeof(exSpriteFont))).text = text;
+	}
+	
+	public virtual void ChangedLanguage (LanguageCode _code)
+	{
+		UpdateInfo();
 	}
 }
