@@ -165,7 +165,6 @@ namespace UnityEngine
 			});
 			if (worldPositionStays) { position = wp; rotation = wr; }
 		}
-		public Transform GetChild (int i) { return children[i]; }
 		public Transform Find (string path)
 		{
 			Transform t = this;

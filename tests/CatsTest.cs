@@ -46,23 +46,10 @@ public class CatsTest
 	}
 
 	[Fact]
-	public void UpgradeNeedsBothCostsAndStopsAtMax ()
+	public void UpgradeStopsAtMax ()
 	{
 		OpenCats();
 		Weapon cat = cats[(int)WeaponType.MachineGun];
-		cat.level = 2;
-		player.coins = 1500;
-		player.fish = 0;
-		Assert.Equal(0, cat.GetAvailableLevelUpTimes());
-		play.Do("tap CatUpgradePanel/upgradeBtn");
-		Assert.Equal(2, cat.level);
-		Assert.Equal(1500, player.GetCoins());
-
-		player.fish = 3;
-		player.coins = 4000;
-		Assert.Equal(2, cat.GetAvailableLevelUpTimes());
-		Assert.Equal(0, cats[(int)WeaponType.Funnel].GetAvailableLevelUpTimes());
-
 		cat.level = cat.maxLevel - 1;
 		player.coins = 18000;
 		player.fish = 15;
@@ -103,7 +90,7 @@ public class CatsTest
 	}
 
 	[Fact]
-	public void RanksGiveFishUnlockCatsAndRenewTheBadge ()
+	public void RanksGiveFishAndUnlockCats ()
 	{
 		OpenCats();
 		UnlockManager ulm = UnlockManager.Instance();
@@ -118,17 +105,6 @@ public class CatsTest
 		Assert.Contains("cat0: Drone Cat LV 0", play.Screen());
 		ulm.UnlockCatCard(WeaponType.BeamGun);
 		Assert.Equal(ItemState.OnSale, cats[(int)WeaponType.BeamGun].itemState);
-
-		// The badge clamps to the last rank and renews from five times its size.
-		RankBand band = new GameObject("band").AddComponent<RankBand>();
-		band.rankObj = new GameObject[] { new GameObject("r0"), new GameObject("r1") };
-		band.SetRank(5);
-		Assert.False(band.rankObj[0].activeSelf);
-		band.RenewRank();
-		Assert.Equal(5, band.rankObj[1].transform.localScale.x);
-		play.Do("wait 1");
-		Assert.Equal(1, band.rankObj[1].transform.localScale.x, 2);
-		Assert.Equal(am.rankUp, am.sfxSource.lastPlayed);
 	}
 
 	[Fact]

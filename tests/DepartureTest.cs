@@ -98,7 +98,7 @@ public class DepartureTest
 		play.Do("swipe ReadyMenu/shipSelectBoard/list/btn -200", "wait 1", "tap BaseMenu/gameStartBtn", "wait 2.5");
 		Assert.False(GameManager.Instance().playing);
 		ShipBuyMenu buy = Program.Get<ShipBuyMenu>();
-		buy.ShowMenu(buy.shipBoard.list.target.GetChild(1).GetComponent<ShipInfo>());
+		buy.ShowMenu(GameObject.Find("ReadyMenu/shipSelectBoard/list/target/ship100001").GetComponent<ShipInfo>());
 		Assert.Contains("Tips/text: You need get 4 cats first !", play.Do("tap ShipBuyMenu/buyBtn", "screen"));
 		WeaponManager.Instance().weapons[0].itemState = ItemState.Bought;
 		p.coins = 40000;

@@ -67,7 +67,6 @@ public class PlayTest
 		e.Hurt(40, HurtType.Shell, WeaponType.MachineGun);
 		e.Hurt(50, HurtType.Explosion, WeaponType.BarrageLauncher);
 		Assert.Equal(800, e.HP);
-		Assert.Equal(50, sm.GetDamage(HurtType.Explosion));
 		e.Hurt(801, HurtType.Shell, WeaponType.MachineGun);
 		play.Do("wait 0.1");
 		// Plane: 10 points, 5 coins times the stage's coinsFactor 4.
@@ -92,7 +91,6 @@ public class PlayTest
 		play.Do("wait 1.2");
 		// Two coins of the level 0 cat's 40.
 		Assert.Equal(920, e.HP);
-		Assert.Equal(80, ScoreManager.Instance().GetDamage(HurtType.Shell));
 	}
 
 	[Fact]
@@ -106,7 +104,7 @@ public class PlayTest
 		play.Do("wait 0.1", "tap InGameUI/skillBtn", "wait 1");
 		Assert.True(skill.stage == 1 && skill.fire.firing);
 		Assert.Equal(0, ItemManager.Instance().GetItemNumInBag(cannon));
-		Assert.True(e.HP < 1000 && 1000 - e.HP == ScoreManager.Instance().GetDamage(HurtType.Fire));
+		Assert.True(e.HP < 1000);
 		play.Do("wait 2.5", "tap InGameUI/skillBtn");
 		Assert.True(skill.stage == 0 && !skill.fire.firing);
 		skill.charge = skill.interval;

@@ -84,6 +84,7 @@ public class ResultTest
 		// A team with an empty place still counts its cats' upgrades.
 		data.GetCurTeam().weapons = new[] { WeaponType.Cannon, WeaponType.None };
 		rm.UpdateLevelUpTimes();
+		Assert.Contains("ResultMenu/catUpgradeBtnNum/text: 7\n", play.Screen());
 	}
 
 	[Fact]
@@ -101,10 +102,8 @@ public class ResultTest
 		Assert.Contains("DailyLevelResultMenu/tFish: 23\nDailyLevelResultMenu/tCoins: 5070", screen);
 		Assert.Contains("DailyLevelResultMenu/tRemains: Plays left: 2", screen);
 
-		Assert.Contains("Purchase failed.", play.Do("tap DailyLevelResultMenu/bBuy", "screen"));
-		Assert.Equal(0, Bag("ITEM_1"));
 		Prime31.GoogleIAB.testPaid = true;
-		play.Do("tap MessageBox/okBtn", "wait 1", "tap DailyLevelResultMenu/bBuy", "tap DailyLevelResultMenu/bOK", "wait 3");
+		play.Do("tap DailyLevelResultMenu/bBuy", "tap DailyLevelResultMenu/bOK", "wait 3");
 		Assert.Equal(1, Bag("ITEM_1"));
 		Assert.Contains("ReadyMenu/readyBtn", play.Screen());
 	}

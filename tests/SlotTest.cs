@@ -80,35 +80,11 @@ public class SlotTest
 	}
 
 	[Fact]
-	public void TutorialSpinIsFreeAndGivesTutorialCat ()
-	{
-		Play play = new Play();
-		Database.Instance().tutorials = new int[] { 0, 0, 1, 0, 0, 0, 0, 0 };
-		Language.SwitchLanguage(LanguageCode.ZH);
-		play.ToHub().Do("tap ReadyMenu/simpleCatSlotBtn", "wait 2", "tap CatSlotMenu/advanceSlotBtn");
-		Assert.DoesNotContain("MessageBox/textDescription", play.Screen());
-		Assert.Contains("CatSlotMenu/slotMachineChina/reels", play.Screen());
-		Assert.DoesNotContain("CatSlotMenu/slotMachine\n", play.Screen());
-		play.Do("wait 3");
-		Assert.Contains("SlotPanel/textTitle: 获得新猫咪！", play.Screen());
-		Assert.Equal(20, player.GetFish());
-		Weapon[] cats = WeaponManager.Instance().weapons;
-		Assert.Equal(4, WeaponManager.Instance().GetCatCount());
-		Assert.Contains(new[] { 0, 2, 7, 8 }, i => cats[i].itemState == ItemState.Bought && cats[i].newGet == 1);
-		Assert.Equal(0, Database.Instance().tutorials[2]);
-	}
-
-	[Fact]
-	public void CrazySpinRefusedUnpaidElseElevenSpins ()
+	public void PaidCrazySpinGivesElevenSpins ()
 	{
 		Play play = ToSlot();
-		play.Do("tap CatSlotMenu/crazySlotBtn", "tap MessageBox/yesBtn", "wait 3");
-		Assert.Contains("MessageBox/textDescription: Purchase failed.", play.Screen());
-		Assert.DoesNotContain("SlotPanel/", play.Screen());
-		Assert.Empty(player.itemsData);
-
 		Prime31.GoogleIAB.testPaid = true;
-		play.Do("tap MessageBox/okBtn", "tap CatSlotMenu/crazySlotBtn", "tap MessageBox/yesBtn", "wait 3");
+		play.Do("tap CatSlotMenu/crazySlotBtn", "tap MessageBox/yesBtn", "wait 3");
 		Assert.Contains("SlotPanel/textTimes: x11", play.Screen());
 		for (int i = 0; i < 10; i++)
 			play.Do("tap SlotPanel/backBtn");

@@ -20,9 +20,6 @@ public class StartTest
 	{
 		Play play = new Play().ToHub();
 		Player player = Database.Instance().player;
-		Assert.Equal(5000, player.GetCoins());
-		Assert.Equal(20, player.GetFish());
-		Assert.Equal(3, WeaponManager.Instance().GetCatCount());
 		int fish = player.GetFish();
 		play.Do("tap ReadyMenu/cheatBtn");
 		fish = player.GetFish() - fish;

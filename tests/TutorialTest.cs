@@ -59,10 +59,11 @@ public class TutorialTest
 	}
 
 	[Fact]
-	public void SlotTutorialLeadsToTheMachineAndBack ()
+	public void SlotTutorialSpinsFreeForATutorialCatAndLeadsBack ()
 	{
 		Play play = new Play();
 		Database.Instance().tutorials = new[] { 0, 0, 1, 0, 0, 0, 0, 0 };
+		Language.SwitchLanguage(LanguageCode.ZH);
 		play.ToHub();
 		MenuSystem ms = MenuSystem.Instance();
 		HandAt(ms.readyMenu.catsBtn, 100, 50);
@@ -73,9 +74,14 @@ public class TutorialTest
 		play.Do("tap CatSlotMenu/advanceSlotBtn", "wait 1");
 		Assert.False(tm.hand.activeSelf);
 		Assert.Equal(0, flags[2]);
-		play.Do("wait 5", "tap SlotPanel/backBtn", "wait 1");
+		Assert.Contains("CatSlotMenu/slotMachineChina/reels", play.Screen());
+		Assert.Contains("SlotPanel/textTitle: 获得新猫咪！", play.Do("wait 5", "screen"));
+		Assert.Equal(20, Database.Instance().player.GetFish());
+		Weapon[] cats = WeaponManager.Instance().weapons;
+		Assert.Contains(new[] { 0, 2, 7, 8 }, i => cats[i].itemState == ItemState.Bought && cats[i].newGet == 1);
+		play.Do("tap SlotPanel/backBtn", "wait 1");
 		HandAt(ms.catSlotMenu.backBtn, 100, 100);
-		Assert.Contains("TutorialManager/instruction: Great! Now go back.", play.Screen());
+		Assert.Contains("TutorialManager/instruction: 太棒了！现在返回吧。", play.Screen());
 		play.Do("tap CatSlotMenu/backBtn", "wait 3");
 		Assert.False(tm.InTutorial() || tm.hand.activeSelf);
 	}

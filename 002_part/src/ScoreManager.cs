@@ -86,11 +86,6 @@ public class ScoreManager : MonoBehaviour
 		damages[(int)_type] += _damage;
 	}
 	
-	public virtual float GetDamage (HurtType _type)
-	{
-		return damages[(int)_type];
-	}
-	
 	public virtual void UpdateText ()
 	{
 		distanceText.text = string.Format("{0:n0} km", (int)distance);
