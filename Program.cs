@@ -156,18 +156,16 @@ public class Program
 		ReadyMenu rm = Get<ReadyMenu>();
 		ReadyPanel rp = Get<ReadyPanel>();
 		BaseMenu bm = Get<BaseMenu>();
+		TutorialManager tm = TutorialManager.Instance();
 		rp.catTeamBar = rm.catTeamBar = bm.catTeamBar = Child<CatTeamBar>(rp, "catTeamBar");
 		rp.catSelectBar = bm.catSelectBar = rp.catTeamBar.catSelectBar = Child<CatSelectBar>(rp.catTeamBar, "catSelectBar");
 		rm.shipSelectBoard = Child<ShipSelectBoard>(rm, "shipSelectBoard");
-		bm.shipBoard = Get<ShipBuyMenu>().shipBoard = Get<ShopMenu>().shipBoard = rm.shipSelectBoard;
+		bm.shipBoard = tm.shipBoard = Get<ShipBuyMenu>().shipBoard = Get<ShopMenu>().shipBoard = rm.shipSelectBoard;
 		rp.scrollingList = Child<ScrollingBlockList>(rp, "scrollingList");
 		rp.scrollingList.blockNum = 2;
 		
-		// The base screen's ship tip: the tap layer over the board, the ship upgrade button, the tip bar.
-		TutorialManager tm = TutorialManager.Instance();
-		tm.shipBoard = rm.shipSelectBoard;
-		tm.tapBtn = Child<CustomButton>(Child<Transform>(bm, "tapLayer"), "tapBtn");
-		tm.tapBtn.transform.parent.gameObject.SetActive(false);
+		// The base screen's ship tip: the hidden tap layer over the board, the ship upgrade button, the tip bar.
+		tm.tapBtn = Child<CustomButton>(NewHolder("tapLayer", bm.transform), "tapBtn");
 		tm.shipUpgradeBtn = Child<Transform>(bm, "shipUpgradeBtn");
 		(tm.tipBar = Child<TipBar>(bm, "tipBar")).gameObject.SetActive(false);
 		
@@ -323,8 +321,8 @@ public class Program
 	}
 	
 	/// <summary>
-	/// An inactive holder for prefabs: a prefab under it is selfActive, so its copies come out
-	/// active, as a prefab's do.
+	/// An inactive holder (of prefabs, or a hidden layer): what lies under it stays selfActive, so a
+	/// prefab's copies come out active, as a prefab's do.
 	/// </summary>
 	static Transform NewHolder (string name, Transform parent)
 	{
