@@ -10,6 +10,10 @@ public class DepartureTest
 		Player p = Database.Instance().player;
 		play.Do("tap ReadyMenu/readyBtn", "wait 1", "back", "wait 1");
 		Assert.DoesNotContain("ReadyPanel/", play.Screen());
+		// A new player plays the first stage, then the one chosen on the map.
+		Assert.Contains("ReadyPanel/textMission: Sail 50 km", play.Do("tap ReadyMenu/readyBtn", "wait 1", "screen"));
+		play.Do("back", "wait 1");
+		play.ToStage(13);
 		string s = play.Do("tap ReadyMenu/readyBtn", "wait 1", "screen");
 		Assert.Contains("ReadyPanel/textMission: Sail 30 km\nReadyPanel/textReward: +100 EXP", s);
 		Assert.Contains("ReadyPanel/catTeamBar/slot0: Gunner Cat LV 0", s);
@@ -24,7 +28,7 @@ public class DepartureTest
 	[Fact]
 	public void ItemsAreCheckedBeforeAnyCoinsAreTaken ()
 	{
-		Play play = new Play().ToHub();
+		Play play = new Play().ToHub().ToStage(13);
 		Player p = Database.Instance().player;
 		EnemyManager.Instance().levels[13].items = new[] { "ITEM_3", "ITEM_2" };
 		p.coins = 1200;
@@ -32,11 +36,14 @@ public class DepartureTest
 		Assert.Contains("Not enough coins", play.Screen());
 		Assert.Equal(1200, p.coins);
 		Assert.Empty(p.itemsData);
-		// Each passes alone; after ITEM_3 the coins no longer cover ITEM_2, which is skipped.
+		// Each passes alone, but not both together.
 		p.coins = 2000;
-		play.Do("tap MessageBox/noBtn", "wait 0.5", "tap ReadyPanel/playBtn", "wait 2.5");
-		Assert.Equal(500, p.coins);
-		Assert.Equal("ITEM_3", Assert.Single(p.itemsData).itemID);
+		play.Do("tap MessageBox/noBtn", "wait 0.5", "tap ReadyPanel/playBtn", "wait 0.5", "tap MessageBox/noBtn", "wait 0.5");
+		Assert.Equal(2000, p.coins);
+		p.coins = 2500;
+		play.Do("tap ReadyPanel/playBtn", "wait 2.5");
+		Assert.Equal(0, p.coins);
+		Assert.Equal(2, p.itemsData.Count);
 		Assert.True(GameManager.Instance().playing);
 	}
 
@@ -68,7 +75,7 @@ public class DepartureTest
 	[Fact]
 	public void StageConfigFixesShipAndTeam ()
 	{
-		Play play = new Play().ToHub();
+		Play play = new Play().ToHub().ToStage(13);
 		Level level = EnemyManager.Instance().levels[13];
 		level.catInfo = "{\"FrozenGun\":2}";
 		level.shipInfo = "{\"100003\":2}";
@@ -94,9 +101,10 @@ public class DepartureTest
 		p.stamina = 3;
 		p.distance = 1500;
 		p.rank = 1;
-		// An unbought ship costs the stamina but doesn't depart.
+		// An unbought ship doesn't depart, and keeps the stamina.
 		play.Do("swipe ReadyMenu/shipSelectBoard/list/btn -200", "wait 1", "tap BaseMenu/gameStartBtn", "wait 2.5");
 		Assert.False(GameManager.Instance().playing);
+		Assert.Equal(3, p.stamina);
 		ShipBuyMenu buy = Program.Get<ShipBuyMenu>();
 		buy.ShowMenu(GameObject.Find("ReadyMenu/shipSelectBoard/list/target/ship100001").GetComponent<ShipInfo>());
 		Assert.Contains("Tips/text: You need get 4 cats first !", play.Do("tap ShipBuyMenu/buyBtn", "screen"));
@@ -109,7 +117,7 @@ public class DepartureTest
 		// The bought ship has no team yet.
 		Assert.Contains("Tips/text: Before departure", play.Do("tap BaseMenu/gameStartBtn", "screen"));
 		play.Do("swipe ReadyMenu/shipSelectBoard/list/btn 200", "wait 1", "tap BaseMenu/gameStartBtn", "wait 2.5");
-		Assert.Equal(0, p.stamina);
+		Assert.Equal(2, p.stamina);
 		Assert.True(GameManager.Instance().playing);
 	}
 }

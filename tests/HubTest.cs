@@ -74,6 +74,10 @@ public class HubTest
 		play.Do("tap MessageBox/midBtn");
 		Assert.Equal("b", calls[2]);
 		Assert.DoesNotContain("MessageBox/", play.Screen());
+		// An OK callback that opens the next OK message keeps that message's callback.
+		mm.messageBox.ShowOkMessage("1", "First", () => mm.messageBox.ShowOkMessage("2", "Second", () => calls.Add("ok2")));
+		play.Do("tap MessageBox/okBtn", "wait 0.5", "tap MessageBox/okBtn");
+		Assert.Equal("ok2", calls[3]);
 	}
 
 	[Fact]

@@ -16,12 +16,14 @@ public class MapTest
 	{
 		Play play = new Play().ToHub();
 		PlayerPrefs.SetFloat("LevelMaxDistance13", 1234.5f);
+		EnemyManager.Instance().levels[13].coinsFactor = 1.5f;
 		MenuSystem.Instance().readyMenu.mapPanel.ShowMenu();
 		play.Do("wait 1");
 		string screen = play.Screen();
 		Assert.Contains("MapPanel/stage0/selectObj", screen);
 		Assert.Contains("MapPanel/stage2/tRequireLevel: Unlocks at LV.5", screen);
 		Assert.Contains("MapPanel/stage13/tMaxDistance: 1234.5km", screen);
+		Assert.Contains("MapPanel/stage13/tCoins: Coins +50 %", screen);
 		Assert.DoesNotContain("MapPanel/stage13/lockObj", screen);
 
 		Assert.Same(AudioManager.Instance().errorClip, Played(play, "tap MapPanel/stage2"));
@@ -32,7 +34,9 @@ public class MapTest
 		new Play(play.dataDir).ToHub();
 		Assert.Equal(13, Database.Instance().GetCurStageIndex());
 		Assert.Contains("ReadyMenu/mapPreview/tName: Dragon Gate", play.Screen());
+		EnemyManager.Instance().levels[13].expFactor = 1.5f;
 		Language.SwitchLanguage(LanguageCode.ZH);
+		Assert.Contains("ReadyMenu/mapPreview/tExp: 经验 +50 %", play.Screen());
 		Assert.Contains("ReadyMenu/mapPreview/tName: 龙门", play.Screen());
 	}
 

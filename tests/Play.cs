@@ -38,4 +38,12 @@ public class Play
 		Do("tap TitleMenu/startBtn", "wait 1");
 		return this;
 	}
+
+	/// The stage's button on the map panel, which sets the stage the ready panel plays.
+	public Play ToStage (int stage)
+	{
+		MenuSystem.Instance().readyMenu.mapPanel.ShowMenu();
+		Do("tap MapPanel/stage" + stage, "wait 1");
+		return this;
+	}
 }

@@ -6,7 +6,7 @@ public class PlayTest
 	// Departs from the hub with this team into stage 13 with these waves.
 	static Play Depart (WeaponType[] team, params EnemyWave[] waves)
 	{
-		Play play = new Play().ToHub();
+		Play play = new Play().ToHub().ToStage(13);
 		EnemyManager.Instance().levels[13].enemies = waves;
 		Database.Instance().GetCurTeam().weapons = team;
 		play.Do("tap ReadyMenu/readyBtn", "wait 1", "tap ReadyPanel/playBtn", "wait 2.5");
@@ -28,7 +28,7 @@ public class PlayTest
 	[Fact]
 	public void RunKillsEnemiesEarnsCoinsPausesAndEnds ()
 	{
-		Play play = new Play().ToHub();
+		Play play = new Play().ToHub().ToStage(13);
 		ScoreManager sm = ScoreManager.Instance();
 		string s = play.Do("tap ReadyMenu/readyBtn", "wait 1", "tap ReadyPanel/playBtn", "wait 10", "screen");
 		Assert.True(sm.distance > 14 && sm.score > 0 && sm.coins > 0);
@@ -67,7 +67,13 @@ public class PlayTest
 		e.Hurt(40, HurtType.Shell, WeaponType.MachineGun);
 		e.Hurt(50, HurtType.Explosion, WeaponType.BarrageLauncher);
 		Assert.Equal(800, e.HP);
+		MissionDetail kill = EnemyManager.Instance().levels[13].missions[0];
+		kill.type = EMissionType.KillWithWeapon;
+		kill.weaponType = WeaponType.MachineGun;
+		// A second hit in the killing frame counts no second kill.
 		e.Hurt(801, HurtType.Shell, WeaponType.MachineGun);
+		e.Hurt(40, HurtType.Shell, WeaponType.MachineGun);
+		Assert.Equal(1, kill.progress);
 		play.Do("wait 0.1");
 		// Plane: 10 points, 5 coins times the stage's coinsFactor 4.
 		Assert.Equal(new[] { 10, 20, 1 }, new[] { sm.score, sm.coins, sm.chain });
@@ -121,9 +127,13 @@ public class PlayTest
 		GameManager gm = GameManager.Instance();
 		Assert.Contains("InGameUI/enemyWarning", play.Do("wait 1.5", "screen"));
 		Assert.True(gm.bgm.clip == gm.bossBGM && !gm.bgm.isPlaying);
+		// A plain alert during the boss's still lets its music start.
+		EnemyManager.Instance().enemyWarning.NormalAlert();
 		play.Do("wait 1");
 		Assert.True(PlayerController.Instance().bossBattle);
-		string s = play.Do("wait 4", "screen");
+		play.Do("wait 2");
+		Assert.True(gm.bgm.clip == gm.bossBGM && gm.bgm.isPlaying);
+		string s = play.Do("wait 2", "screen");
 		Assert.False(PlayerController.Instance().bossBattle);
 		Assert.True(gm.bgm.clip == gm.gameBGM && gm.bgm.isPlaying);
 		Assert.Contains("InGameUI/chestNumText: x1", s);

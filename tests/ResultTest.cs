@@ -14,7 +14,7 @@ public class ResultTest
 	// A short run from the hub, ended by the ship's loss.
 	static Play Run (string ready, string play)
 	{
-		Play p = new Play().ToHub();
+		Play p = new Play().ToHub().ToStage(13);
 		p.Do("tap " + ready, "wait 1", "tap " + play, "wait 4");
 		PlayerController.Instance().Die();
 		return p;

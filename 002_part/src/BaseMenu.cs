@@ -106,11 +106,7 @@ public class BaseMenu : MonoBehaviour
     
     public virtual void GameStart()
 	{
-		if (StaminaManager.Instance().StaminaCheck())
-		{
-			StaminaManager.Instance().DecreaseStamina();
-		}
-		else
+		if (!StaminaManager.Instance().StaminaCheck())
 		{
             ObjectiveCompleteNotification.Instance().ShowNotification(Language.Get("Not Enough Stamina", "Stamina"));
 
@@ -149,6 +145,7 @@ public class BaseMenu : MonoBehaviour
                 wm.equipedWeapon[i] = wm.weapons[(int)team.weapons[i]];
             }
 
+			StaminaManager.Instance().DecreaseStamina();
 			Stats.Analytics.LogEvent("Departure");
 			
 	        block.SetActive(true);

@@ -199,6 +199,7 @@ public class Enemy : MonoBehaviour
         else
             finalDamage = 1;
 
+        float lastHP = HP;
         // BarrageLauncher explosions take no HP, yet still score and can trigger the low HP
         // effects.
         if (!(_type == HurtType.Explosion && _weapon == WeaponType.BarrageLauncher))
@@ -210,8 +211,8 @@ public class Enemy : MonoBehaviour
 
         ScoreManager.Instance().Damage(_damage, _type);
 
-        // The bar is shown for enemies with maxHP over 200; this assumes bar is set.
-        if (!(maxHP <= 200))
+        // The bar is shown for enemies with maxHP over 200 that have one.
+        if (!(maxHP <= 200) && bar != null)
         {
             bar.transform.parent.gameObject.SetActive(true);
         }
@@ -225,9 +226,9 @@ public class Enemy : MonoBehaviour
                 smoke.emit = true;
         }
 
-        // The kill is reported here by weapon, but death itself is handled in Update once HP < 0,
-        // so HP of exactly 0 reports and does not die.
-        if (HP <= 0)
+        // The kill is reported here by weapon by the hit that takes HP to 0 or below, but death
+        // itself is handled in Update once HP < 0, so HP of exactly 0 reports and does not die.
+        if (HP <= 0 && lastHP > 0)
         {
             MissionManager.Instance().ReportEnemyKilledWithWeapon(type, _weapon);
         }

@@ -15,13 +15,13 @@ public class EnemyWarning : MonoBehaviour
 
 	public virtual void NormalAlert()
 	{
-		// Type and activation are set before the guard, so a repeat call during an alert still
-		// updates alertType but does not restart the timer or sound.
-		alertType = 0;
+		// The type is set only when no alert runs, so a boss alert still restarts the music; a
+		// repeat call during an alert does not restart the timer or sound.
 		gameObject.SetActive(true);
 		if (!isAlerting)
 		{
 			isAlerting = true;
+			alertType = 0;
 		}
 		else
 		{

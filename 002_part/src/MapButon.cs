@@ -92,10 +92,9 @@ public class MapButon : MonoBehaviour
 		curMaxDistance = Mathf.Clamp(curMaxDistance, 0, 9999999);
 		tMaxDistance.text = string.Format("{0}km", curMaxDistance);
 		
-		// The bonus is factor minus 1 cast to int, so a factor of 1.5 becomes 0 and shows as 0%;
-		// only whole-number increments are displayed.
-		int coinsRate = (int)(level.coinsFactor - 1);
-		int expRate = (int)(level.expFactor - 1);
+		// The bonus is factor minus 1, so a factor of 1.5 shows as 50%.
+		float coinsRate = level.coinsFactor - 1;
+		float expRate = level.expFactor - 1;
 		
 		tCoins.text = string.Format(Language.Get("CoinsFactor", "Tip"), coinsRate.ToString("P0"));
 		tExp.text = string.Format(Language.Get("ExpFactor", "Tip"), expRate.ToString("P0"));

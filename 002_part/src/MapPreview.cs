@@ -24,8 +24,8 @@ public class MapPreview : MonoBehaviour
 		Level level = data.GetStage(stageIndex);
 		
 		string requireLevel = string.Format("LV.{0}", level.requireLevel);
-		int coinsRate = (int)(level.coinsFactor - 1);
-		int expRate = (int)(level.expFactor - 1);
+		float coinsRate = level.coinsFactor - 1;
+		float expRate = level.expFactor - 1;
 		
 		tCoins.text = string.Format(Language.Get("CoinsFactor", "Tip"), coinsRate.ToString("P0"));
 		tExp.text = string.Format(Language.Get("ExpFactor", "Tip"), expRate.ToString("P0"));

@@ -165,10 +165,11 @@ public class MessageBox : BasePanel {
 	public override void  HideMenu (){
 		base.HideMenu();
 
-		// Cleared after the call so the ok callback runs once, not on every later hide.
+		// Cleared before the call so the ok callback runs once, and one it sets is kept.
 		if (okFunc != null){
-			okFunc();
+			System.Action func = okFunc;
 			okFunc = null;
+			func();
 		}
 			
 	}

@@ -48,15 +48,14 @@ public class ReadyPanel : BasePanel
     /// </summary>
     public virtual void CheckSkills()
     {
-    	bool enough = CheckItem("ITEM_3");
+    	int coins = Database.Instance().player.GetCoins();
+    	bool enough = CheckItem("ITEM_3", ref coins);
     	if (enough == true)
-    		enough = CheckItem("ITEM_2");
+    		enough = CheckItem("ITEM_2", ref coins);
 
     	if (enough == true)
     	{
-    		// Each item is checked on its own against the current coins, so two items that each
-    		// pass may together need more coins than the player has; PrepareItem then skips any
-    		// item it can no longer afford.
+    		// ITEM_2 is checked against the coins left after ITEM_3, so both are paid for.
     		PrepareItem("ITEM_3");
     		PrepareItem("ITEM_2");
     		GoToGame();
@@ -157,9 +156,6 @@ public class ReadyPanel : BasePanel
 		Database data = Database.Instance();
 		WeaponManager weaponManager = WeaponManager.Instance();
 		
-		// Stage is set to 13 every time, so the level picked here never depends on what the player
-		// chose.
-		data.SetCurStage(13);
     	curLevel = enemyManager.levels[Database.Instance().GetCurStageIndex()];
     	
     	MissionManager.Instance().LoadMission(curLevel);
@@ -298,15 +294,17 @@ public class ReadyPanel : BasePanel
     }
     
     // Credit
-    private bool CheckItem(string _itemID)
+    private bool CheckItem(string _itemID, ref int _coins)
     {
     	ItemManager im = ItemManager.Instance();
     	Database database = Database.Instance();
     	ItemData idata = database.GetItemData(_itemID);
     	
-    	// True when the level does not use the item, one is already in the bag, or the coins cover
-    	// its price.
-    	return (!im.itemsUsedInLevel.Contains(idata.item) || im.GetItemNumInBag(idata.item) != 0 || database.player.GetCoins() >= idata.item.coins);
+    	// True when the level does not use the item, one is already in the bag, or the coins left
+    	// cover its price, which is then taken from them.
+    	if (im.itemsUsedInLevel.Contains(idata.item) && im.GetItemNumInBag(idata.item) == 0)
+    		_coins -= idata.item.coins;
+    	return _coins >= 0;
     }
     
     private void PrepareItem(string _itemID)

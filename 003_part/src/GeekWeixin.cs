@@ -29,8 +29,8 @@ public class GeekWeixin
                     // returned, so the value returned below cannot show whether sharing worked.
                     obj.Call("runOnUiThread", new AndroidJavaRunnable(() =>
                     {
-                        AndroidJavaClass jcPlugin = new AndroidJavaClass("com.unity3d.player.UnityWeChatHelper");
-                        jcPlugin.CallStatic("Share", title, description, info, url, image, isTimeline);
+                        using (AndroidJavaClass jcPlugin = new AndroidJavaClass("com.unity3d.player.UnityWeChatHelper"))
+                            jcPlugin.CallStatic("Share", title, description, info, url, image, isTimeline);
 
                     }));
                 }
@@ -56,8 +56,8 @@ public class GeekWeixin
                 {
                     obj.Call("runOnUiThread", new AndroidJavaRunnable(() =>
                     {
-                        AndroidJavaClass jcPlugin = new AndroidJavaClass("com.unity3d.player.UnityWeChatHelper");
-                        jcPlugin.CallStatic("InitWechatModuel");
+                        using (AndroidJavaClass jcPlugin = new AndroidJavaClass("com.unity3d.player.UnityWeChatHelper"))
+                            jcPlugin.CallStatic("InitWechatModuel");
                     }));
                 }
             }
