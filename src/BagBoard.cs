@@ -242,20 +242,19 @@ public class BagBoard : MonoBehaviour
 					{
 						ItemManager.Instance().DeleteMultiItemsFromBag(items[i].itemInfo, items[i].itemInfo.redeemNum);
 					}
-					string text = string.Empty;
-					string text2 = string.Empty;
-					string cat;
-					cat = string.Empty;
+					string prompt = string.Empty;
+					string msg = string.Empty;
+					string cat = string.Empty;
 					if (items[i].itemInfo.type == ItemType.Fossil)
 					{
 						Database.Instance().CatUnlock(items[i].itemInfo.catType);
-						text = "解锁猫咪";
+						prompt = "解锁猫咪";
 						cat = items[i].itemInfo.name;
 						// The shown cat name drops the "娃娃" part of the toy name.
 						cat = cat.Replace("娃娃", string.Empty);
-						text2 = "恭喜你解锁了猫咪 '" + cat + "'";
+						msg = "恭喜你解锁了猫咪 '" + cat + "'";
 					}
-					MessageManager.Instance().AddMessage(text, text2);
+					MessageManager.Instance().AddMessage(prompt, msg);
 				}
 			}
 			else
@@ -287,8 +286,7 @@ public class BagBoard : MonoBehaviour
 						ItemManager.Instance().DeleteMultiItemsFromBag(items[i].itemInfo, itemNumInBag);
 						prompt = string.Empty;
 						msg = string.Empty;
-						string itemName;
-						itemName = string.Empty;
+						string itemName = string.Empty;
 						if (items[i].itemInfo.type == ItemType.Blueprint)
 						{
 							prompt = "获得物品";

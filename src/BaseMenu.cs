@@ -180,8 +180,8 @@ public class BaseMenu : MonoBehaviour
         }
     	
     	// The progress fraction is scaled to a bar width of 145. For example, 0.5 gives 72.5.
-    	float xx = data.GetRankProgress(data.player.GetDistance())* 145;
-    	expBar.scale = new Vector2(xx, expBar.scale.y);
+    	float barWidth = data.GetRankProgress(data.player.GetDistance())* 145;
+    	expBar.scale = new Vector2(barWidth, expBar.scale.y);
         TextLevel.text = data.GetRankByPoints(data.player.GetDistance ()).ToString();
 		
 		TextTotalFish.text = data.player.GetFish().ToString("n0");

@@ -16,9 +16,8 @@ public class BeamAnimationReceiver : MonoBehaviour
 
     public virtual void AllFire()
     {
-        var index = 0;
         // Fires every beam in array order; an empty array fires nothing.
-        for (; index < bwc.beamWeapons.Length; index++)
+        for (int index = 0; index < bwc.beamWeapons.Length; index++)
             bwc.beamWeapons[index].Fire();
     }
 

@@ -289,7 +289,6 @@ public class CatSlotMenu : GameMenu {
 
 		slotWeapons.Clear();
 
-		int ug = 0;
 		// With exactly three cats the pool is these fixed weapon indices. Otherwise it is every
 		// weapon not yet bought.
 		if(catCount == 3)
@@ -377,13 +376,11 @@ public class CatSlotMenu : GameMenu {
 		
 		WeaponManager weaponManager = WeaponManager.Instance();
 
-		bool showFish = false;
 		string _itemID = null;
 		ItemData itemData = null;
-		WeaponType weaponType;
 
 		
-		int num = 0;
+		int total = 0;
 		int rand = 0;
 		int sum = 0;
 
@@ -393,7 +390,7 @@ public class CatSlotMenu : GameMenu {
 		if(slotType == 0)
 		{
 			// Each entry's weight is the amount added to the running total. Entries 3 to 14 weigh
-			// 2. Every other entry adds (int)(num + 6.3f), and since num is already whole this is
+			// 2. Every other entry adds (int)(total + 6.3f), and since total is already whole this is
 			// exactly 6, so the fraction never builds up. Total: 12*2 + 12*6 = 96, so ITEM_100
 			// wins for rand 0-5 and ITEM_300 for rand 6-7.
 			gacha = new string[] {"ITEM_100","ITEM_101","ITEM_102","ITEM_300","ITEM_301","ITEM_302","ITEM_303","ITEM_304",							
@@ -401,11 +398,11 @@ public class CatSlotMenu : GameMenu {
 								"ITEM_200","ITEM_201","ITEM_202","ITEM_203","ITEM_ICON","ITEM_0","ITEM_1","ITEM_2","ITEM_3"};
 			for(int i=0;i<gacha.Length;i++)
 			{
-				if (i>=3&& i<=14) num+=2;
-				else num=(int)(num+6.3f);
+				if (i>=3&& i<=14) total+=2;
+				else total=(int)(total+6.3f);
 			}
 
-			rand = UnityEngine.Random.Range(0, num);
+			rand = UnityEngine.Random.Range(0, total);
 			Debug.Log(rand);
 
 			// This loop must repeat the weighting of the loop above exactly. If the two disagree,
@@ -473,11 +470,11 @@ public class CatSlotMenu : GameMenu {
 
 			for(int i=0;i<gacha.Length;i++)
 			{
-				if (i==gacha.Length-2 || i==gacha.Length-1)num+=5;
-				else   num+=6;
+				if (i==gacha.Length-2 || i==gacha.Length-1)total+=5;
+				else   total+=6;
 			}
 			
-			rand = UnityEngine.Random.Range(0, num);
+			rand = UnityEngine.Random.Range(0, total);
 			Debug.Log(rand);
 		
 			
@@ -493,7 +490,7 @@ public class CatSlotMenu : GameMenu {
 			}
 
 			//新手教學
-			if(TutorialManager.Instance().curTutorial == TutorialManager.Instance().flows[2])
+			if(TutorialManager.Instance().curTutorial == TutorialManager.Instance().flows[(int)TutorialStage.SlotCat])
 			{
 				_itemID = "ITEM_NEWCAT";
 			}
@@ -538,7 +535,7 @@ public class CatSlotMenu : GameMenu {
 				{
 
 					//新手教學
-					if(TutorialManager.Instance().curTutorial == TutorialManager.Instance().flows[2])
+					if(TutorialManager.Instance().curTutorial == TutorialManager.Instance().flows[(int)TutorialStage.SlotCat])
 					{
 						// The tutorial cat always comes from these four, whatever the player
 						// already owns, so it never turns into the 12-fish fallback.
@@ -618,19 +615,19 @@ public class CatSlotMenu : GameMenu {
 				_itemID= "ITEM_204";
 				if(Database.Instance().ItemIsOwned(_itemID))
 				{
-					bool bo = false;
+					bool found = false;
 					for(int i=0;i<12;i++)
 					{
 						
 						if(!Database.Instance().ItemIsOwned(gacha[i]))
 						{							
 							_itemID = gacha[i];			
-							bo = true;
+							found = true;
 							break;
 						}					
 					}
 
-					if(bo == true)
+					if(found == true)
 					{
 						itemData = Database.Instance().GetItemData(_itemID);
 						slotPanel.ShowNewCat(itemData.item.catType);
@@ -662,13 +659,13 @@ public class CatSlotMenu : GameMenu {
 				//測試獲得品項機率
 				for(int i=0;i<gacha.Length;i++)
 				{
-					// (int)(num + 5.3f) adds exactly 5, so every one of the 19 entries weighs 5
+					// (int)(total + 5.3f) adds exactly 5, so every one of the 19 entries weighs 5
 					// and the total is 95. The two branches only look different.
-					if (i==gacha.Length-2 || i==gacha.Length-1)num+=5;
-					else   num=(int)(num+5.3f);
+					if (i==gacha.Length-2 || i==gacha.Length-1)total+=5;
+					else   total=(int)(total+5.3f);
 				}
 				
-				rand = UnityEngine.Random.Range(0, num);
+				rand = UnityEngine.Random.Range(0, total);
 				Debug.Log(rand);
 				
 				for(int i=0;i<gacha.Length;i++)

@@ -69,8 +69,7 @@ public class CatsMenuController : CustomButton {
 	}
 	
 	public virtual void UpdateList(){
-		Vector3 localPos = new Vector3 ();
-		localPos = catsList.transform.localPosition;
+		Vector3 localPos = catsList.transform.localPosition;
 		if (curIndex < 0) {
 			curIndex = 0;
 		}

@@ -34,9 +34,8 @@ private const int DIFF_Y = -400;
 	
 	public void Update()
 	{
-	    MenuSystem mns = MenuSystem.Instance();
 	    // Refreshed every frame so the remaining count stays current while the screen is open.
-	    tRemains.text = mns.levelPanel.GetRemainsText();
+	    tRemains.text = MenuSystem.Instance().levelPanel.GetRemainsText();
 	}
 	
 	public IEnumerator ShowResult()

@@ -23,8 +23,7 @@ public class DragCat : MonoBehaviour
 	{
         // The range leans toward positive values, so most balloons spin one way.
         rotationSpeed = UnityEngine.Random.Range(-0.3f, 1.0f);
-        HSBColor temp = new HSBColor(UnityEngine.Random.value, 0.6f, 1);
-        ballon.color = temp.ToColor();
+        ballon.color = new HSBColor(UnityEngine.Random.value, 0.6f, 1).ToColor();
 
         Vector3 pos = transform.position;
         pos.z = 0;

@@ -410,8 +410,7 @@ public class Enemy : MonoBehaviour
 
     public virtual void StopPath()
     {
-        Component path = GetComponent(typeof(CustomPath)) as Component;
-        Destroy(path);
+        Destroy(GetComponent(typeof(CustomPath)));
         gameObject.AddComponent(typeof(UpDownPath));
     }
 
@@ -420,7 +419,7 @@ public class Enemy : MonoBehaviour
         am.PlaySFX(am.explosion[Random.Range(0, am.explosion.Length)]);
         if (boom != null)
         {
-            GameObject ins = Instantiate(boom, ent.myTransform.position + new Vector3(0, 0, -1), Quaternion.identity) as GameObject;
+            Instantiate(boom, ent.myTransform.position + new Vector3(0, 0, -1), Quaternion.identity);
         }
     }
     public virtual GameObject Explode()

@@ -75,9 +75,8 @@ public class EnemyWarning : MonoBehaviour
 		// Resets the flag so the next alert is not swallowed by the isAlerting guard if the object
 		// was hidden mid-blink.
 		isAlerting = false;
-		float a = 0f;
 		Color color = alertBG.color;
-		color.a = a;
+		color.a = 0f;
 		alertBG.color = color;
 	}
 
@@ -87,9 +86,8 @@ public class EnemyWarning : MonoBehaviour
 		{
 			if (toggle >= interval)
 			{
-				float a = 0f;
 				Color color = alertBG.color;
-				color.a = a;
+				color.a = 0f;
 				alertBG.color = color;
 				isAlerting = false;
 				gameObject.SetActive(false);
@@ -108,9 +106,9 @@ public class EnemyWarning : MonoBehaviour
 				toggle += TimerController.deltaTime;
 				// Alpha ramps 0 to 0.5 and back every second, e.g. toggle 0.7 gives 0.3.
 				float a = Mathf.PingPong(toggle, 0.5f);
-				Color color2 = alertBG.color;
-				color2.a = a;
-				alertBG.color = color2;
+				Color color = alertBG.color;
+				color.a = a;
+				alertBG.color = color;
 			}
 		}
 	}

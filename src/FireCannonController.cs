@@ -61,7 +61,6 @@ public class FireCannonController : ShipSkill
 
     public override void Open()
     {
-        var e = this;
         base.Open();
         // Only fires from idle and when the base skill allows it, so repeated Open calls during a
         // shot are ignored.
@@ -69,7 +68,7 @@ public class FireCannonController : ShipSkill
         {
             toggle = 0;
             stage = 1;
-            e.FireCannon();
+            FireCannon();
             cc.ShakeCamera(5, fireInterval);
             // Recoil: the ship slides to local x -200 over the firing time; Finish moves it back
             // to 0 over the same time.

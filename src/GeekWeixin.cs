@@ -23,11 +23,11 @@ public class GeekWeixin
             }
             using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
             {
-                using (AndroidJavaObject obj = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+                using (AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
                 {
                     // The helper runs later on the Android UI thread, after this method has
                     // returned, so the value returned below cannot show whether sharing worked.
-                    obj.Call("runOnUiThread", new AndroidJavaRunnable(() =>
+                    activity.Call("runOnUiThread", new AndroidJavaRunnable(() =>
                     {
                         using (AndroidJavaClass jcPlugin = new AndroidJavaClass("com.unity3d.player.UnityWeChatHelper"))
                             jcPlugin.CallStatic("Share", title, description, info, url, image, isTimeline);
@@ -52,9 +52,9 @@ public class GeekWeixin
         {
             using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
             {
-                using (AndroidJavaObject obj = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+                using (AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
                 {
-                    obj.Call("runOnUiThread", new AndroidJavaRunnable(() =>
+                    activity.Call("runOnUiThread", new AndroidJavaRunnable(() =>
                     {
                         using (AndroidJavaClass jcPlugin = new AndroidJavaClass("com.unity3d.player.UnityWeChatHelper"))
                             jcPlugin.CallStatic("InitWechatModuel");

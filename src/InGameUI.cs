@@ -43,10 +43,10 @@ public class InGameUI : MonoBehaviour
 			UnityEngine.Object.Destroy(chestGameObject);
 			SetChestNum();
 		}
-		Vector3 vector = _enemyTransform.position;
+		Vector3 chestPos = _enemyTransform.position;
 		// Pulling z back by 100 places the chest in front of the enemy sprite for the camera.
-		vector.z = vector.z - 100f;
-		chestGameObject = (GameObject)UnityEngine.Object.Instantiate(chestPrefab, vector, Quaternion.identity);
+		chestPos.z = chestPos.z - 100f;
+		chestGameObject = (GameObject)UnityEngine.Object.Instantiate(chestPrefab, chestPos, Quaternion.identity);
 		if (!(chestGameObject == null))
 		{
 			DropChestAnimHandler dropChestAnimHandler = chestGameObject.GetComponent(typeof(DropChestAnimHandler)) as DropChestAnimHandler;
@@ -62,7 +62,7 @@ public class InGameUI : MonoBehaviour
 	{
 		_value = Mathf.Clamp(_value, 0f, 1f);
 		// Zero or less after clamping hides the whole bar instead of showing an empty one.
-		if ((double)_value <= 0.0)
+		if (_value <= 0.0)
 		{
 			armorBarGameObject.SetActive(false);
 			return;
@@ -73,19 +73,19 @@ public class InGameUI : MonoBehaviour
 
 	private void SetChestNum()
 	{
-		int length = ChestManager.Instance().GetLength();
+		int chestNum = ChestManager.Instance().GetLength();
 		if (chestGameObject != null)
 		{
 			UnityEngine.Object.Destroy(chestGameObject);
 		}
 		// With no chests the counter is hidden rather than showing "x0".
-		if (length == 0)
+		if (chestNum == 0)
 		{
 			chestNumText.gameObject.SetActive(false);
 			return;
 		}
 		iTween.PunchScale(chestNumText.gameObject, new Vector3(1.1f, 1.1f, 1f), 1f);
 		chestNumText.gameObject.SetActive(true);
-		chestNumText.text = RuntimeServices.op_Addition("x", length.ToString());
+		chestNumText.text = RuntimeServices.op_Addition("x", chestNum.ToString());
 	}
 }

@@ -32,8 +32,8 @@ public class LevelupPanel : BasePanel {
 		
 		// A missing "app_url" reads as "0", which hides the share button; any stored value shows
 		// it.
-		string temp = PlayerPrefs.GetString("app_url", "0");
-		if(temp=="0")
+		string appUrl = PlayerPrefs.GetString("app_url", "0");
+		if(appUrl=="0")
 			shareBtn.gameObject.SetActive(false);
 		else
 			shareBtn.gameObject.SetActive(true);

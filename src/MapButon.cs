@@ -31,7 +31,7 @@ public class MapButon : MonoBehaviour
 	public virtual void Main() {}
 	public virtual void Awake() 
 	{
-		btn = GetComponent<CustomButton>() as CustomButton;
+		btn = GetComponent<CustomButton>();
 	}
 	
 	public virtual void Start()

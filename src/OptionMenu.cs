@@ -92,8 +92,6 @@ public class OptionMenu : MonoBehaviour {
 	/// Turning on sets only the first flag, while TutorialOff clears every flag.
 	/// </summary>
 	public virtual void TutorialOn () {
-		int	i;
-			
 		data.tutorials[0] = 1;
 		
 		data.SaveTutorial();
@@ -141,12 +139,10 @@ public class OptionMenu : MonoBehaviour {
 	public virtual void ShowMenu () {
         // The background fade is placed 5 units behind this menu in z.
         bgFade = cc.ShowFade(transform.position.z + 5);
-        float t = 0.8f;
         gameObject.SetActive(true);
         am.PlaySound(am.menuPull);
-        transform.localScale = new  Vector3(t,transform.localScale.y,transform.localScale.z);
-        t = 0.8f;
-        transform.localScale = new  Vector3(transform.localScale.x,t,transform.localScale.z);
+        transform.localScale = new  Vector3(0.8f,transform.localScale.y,transform.localScale.z);
+        transform.localScale = new  Vector3(transform.localScale.x,0.8f,transform.localScale.z);
         iTween.ScaleTo(gameObject, iTween.Hash("x", 1, "y", 1, "time", 0.2f, "easetype", iTween.EaseType.easeOutBack));
         Stats.Analytics.LogEvent("GotoOption");
         	// Paired with the removal in HideMenu.

@@ -33,22 +33,19 @@ public class PresentMenu : BasePanel
 
     public override void Awake()
     {
-        int num;
         index = 0;
         // Each button gets its own closure from PresentFunction, so it keeps its own index. A
-        // lambda written directly in this loop would capture the shared loop variable num, and
+        // lambda written directly in this loop would capture the shared loop variable i, and
         // every button would see its final value of 6.
         scrollingList.afterSetIndexFunc = AfterScrolling;
-        for (num = 0; num < MAX_PRESENT_NUM; num++)
-            presentButtons[num].releaseFunc = PresentFunction(num);
+        for (int i = 0; i < MAX_PRESENT_NUM; i++)
+            presentButtons[i].releaseFunc = PresentFunction(i);
     }
 
     public override void Start()
     {
-        PresentMenu presentMenu;
-        presentMenu = this;
         base.Start();
-        presentMenu.Init();
+        Init();
         leftButton.releaseFunc = Left;
         rightButton.releaseFunc = Right;
     }
@@ -63,15 +60,13 @@ public class PresentMenu : BasePanel
 
     public override void  ShowMenu()
     {
-        PresentMenu presentMenu;
-        int num;
-        presentMenu = this;
+        int i;
         base.ShowMenu();
         // Init must run before the search below, because it fills presentGot from storage.
-        presentMenu.Init();
-        for (num = 0; num < MAX_PRESENT_NUM; num++)
+        Init();
+        for (i = 0; i < MAX_PRESENT_NUM; i++)
         {
-            if (!presentGot[num])
+            if (!presentGot[i])
             {
                 break;
             }
@@ -79,11 +74,11 @@ public class PresentMenu : BasePanel
 
         // Opens on the first unclaimed pack. If all six are claimed, it falls back to the first
         // pack.
-        if (num == MAX_PRESENT_NUM)
+        if (i == MAX_PRESENT_NUM)
         {
-            num = 0;
+            i = 0;
         }
-        presentMenu.SetIndex(num);
+        SetIndex(i);
         if (TutorialManager.Instance().InTutorial(TutorialStage.GetGift))
         {
             TutorialManager.Instance().curTutorial.ShowMenu();
@@ -92,13 +87,11 @@ public class PresentMenu : BasePanel
 
     public virtual void ShowMenuWithIndex(int _index)
     {
-        PresentMenu presentMenu;
-        presentMenu = this;
         base.ShowMenu();
-        presentMenu.Init();
+        Init();
         // An out-of-range index from the caller is clamped to 0..5 rather than rejected.
         _index = Mathf.Clamp(_index, 0, MAX_PRESENT_NUM - 1);
-        presentMenu.SetIndex(_index);
+        SetIndex(_index);
         if (TutorialManager.Instance().InTutorial(TutorialStage.GetGift))
         {
             TutorialManager.Instance().curTutorial.ShowMenu();
@@ -107,14 +100,12 @@ public class PresentMenu : BasePanel
 
     public virtual void ShowMenuWithRandom()
     {
-        PresentMenu presentMenu;
-        int num;
-        presentMenu = this;
+        int i;
         base.ShowMenu();
-        presentMenu.Init();
-        for (num = 0; presentGot[num]; num = UnityEngine.Random.Range(0, MAX_PRESENT_NUM))
+        Init();
+        for (i = 0; presentGot[i]; i = UnityEngine.Random.Range(0, MAX_PRESENT_NUM))
             continue;
-        presentMenu.SetIndex(num);
+        SetIndex(i);
         if (TutorialManager.Instance().InTutorial(TutorialStage.GetGift))
         {
             TutorialManager.Instance().curTutorial.ShowMenu();
@@ -123,23 +114,22 @@ public class PresentMenu : BasePanel
 
     public override void  HideMenu()
     {
-        MenuSystem menuSystem;
-        menuSystem = MenuSystem.Instance();
+        MenuSystem menuSystem = MenuSystem.Instance();
         base.HideMenu();
         // After the menu closes, whichever underlying menu is active is refreshed, because a claim
         // may have changed what it shows.
-        if ((((Component)menuSystem.countDownMenu).gameObject.activeInHierarchy))
+        if (menuSystem.countDownMenu.gameObject.activeInHierarchy)
         {
             PlayerController.Instance().ResumeCountDown();
         }
-        if ((((Component)menuSystem.resultMenu).gameObject.activeInHierarchy))
+        if (menuSystem.resultMenu.gameObject.activeInHierarchy)
         {
             menuSystem.resultMenu.UpdateLevelUpTimes();
         }
-        if ((((Component)menuSystem.readyMenu).gameObject.activeInHierarchy))
+        if (menuSystem.readyMenu.gameObject.activeInHierarchy)
         {
             menuSystem.readyMenu.UpdatePresentBtn();
-            ((ShipBoard)menuSystem.readyMenu.shipSelectBoard).RefreshShips();
+            menuSystem.readyMenu.shipSelectBoard.RefreshShips();
         }
         // The tutorial is checked after every close, whether or not anything was claimed.
         TutorialManager.Instance().CheckTutorialDeparture();
@@ -147,33 +137,23 @@ public class PresentMenu : BasePanel
 
     public virtual int GetPresentNum()
     {
-        PresentMenu presentMenu;
-        int presentGotNum;
-        int num;
-        presentMenu = this;
-        presentGotNum = default(int);
-        presentMenu.DecodePresentInfo();
+        int count = 0;
+        DecodePresentInfo();
         // The count increases for entries that are not claimed.
-        for (num = 0; num < MAX_PRESENT_NUM; num++)
-            if (!presentMenu.presentGot[num])
+        for (int i = 0; i < MAX_PRESENT_NUM; i++)
+            if (!presentGot[i])
             {
-                presentGotNum++;
+                count++;
             }
-        return presentGotNum;
+        return count;
     }
 
     public virtual int GetPresentGotNum()
     {
-        bool got;
-        PresentMenu presentMenu;
-        int presentGotNum;
-        int num;
-        got = true;
-        presentMenu = this;
-        presentGotNum = default(int);
-        presentMenu.DecodePresentInfo();
-        for (num = 0; num < MAX_PRESENT_NUM; num++)
-            if (presentMenu.presentGot[num] == got)
+        int presentGotNum = 0;
+        DecodePresentInfo();
+        for (int i = 0; i < MAX_PRESENT_NUM; i++)
+            if (presentGot[i])
             {
                 presentGotNum++;
             }
@@ -182,45 +162,34 @@ public class PresentMenu : BasePanel
 
     public virtual bool GetShipPresentGot()
     {
-        PresentMenu presentMenu;
-        presentMenu = this;
-        presentMenu.DecodePresentInfo();
-        return presentMenu.presentGot[SHIP_PRESENT_INDEX];
+        DecodePresentInfo();
+        return presentGot[SHIP_PRESENT_INDEX];
     }
 
     public virtual bool GetCatPresentGot()
     {
-        PresentMenu presentMenu;
-        presentMenu = this;
-        presentMenu.DecodePresentInfo();
-        return presentMenu.presentGot[CAT_PRESENT_INDEX];
+        DecodePresentInfo();
+        return presentGot[CAT_PRESENT_INDEX];
     }
 
     void Init()
     {
-        PresentMenu presentMenu;
-        presentMenu = this;
-        presentMenu.DecodePresentInfo();
-        presentMenu.RefreshMenu();
+        DecodePresentInfo();
+        RefreshMenu();
         // The page indicator is sized to the fixed six packs.
         uiPage.Init(MAX_PRESENT_NUM);
     }
 
     void EncodePresentInfo()
     {
-        bool got;
-        Database database;
-        int presentInfo;
-        int num;
-        got = true;
-        database = Database.Instance();
-        presentInfo = 0;
-        for (num = 0; num < MAX_PRESENT_NUM; num++)
-            if (presentGot[num] == got)
+        Database database = Database.Instance();
+        int presentInfo = 0;
+        for (int i = 0; i < MAX_PRESENT_NUM; i++)
+            if (presentGot[i])
             {
                 // Each claimed pack sets one bit, with pack n worth 2^n. For example, packs 0 and
                 // 2 claimed gives 1 + 4 = 5. The result always fits in 0..63.
-                presentInfo = (int)((float)presentInfo + Mathf.Pow(2f, (float)num));
+                presentInfo = (int)((float)presentInfo + Mathf.Pow(2f, (float)i));
             }
         database.player.presentInfo = presentInfo;
         // The claim state is written to storage immediately, so a claim survives even if the menu
@@ -230,22 +199,19 @@ public class PresentMenu : BasePanel
 
     void DecodePresentInfo()
     {
-        Database database;
-        int presentInfo;
-        int num;
-        database = Database.Instance();
+        Database database = Database.Instance();
         // The array is rebuilt on every decode, so entries start false and all state comes from
         // the stored int.
         presentGot = new bool[MAX_PRESENT_NUM];
-        presentInfo = database.player.presentInfo;
+        int presentInfo = database.player.presentInfo;
         // Decoding walks from the highest bit down and subtracts each power that fits. For
         // example, 5 is at least 4, so pack 2 is set and 1 remains; 1 is at least 1, so pack 0 is
         // set.
-        for (num = MAX_PRESENT_NUM - 1; num >= 0; num--)
-            if ((float)presentInfo >= Mathf.Pow(2f, (float)num))
+        for (int i = MAX_PRESENT_NUM - 1; i >= 0; i--)
+            if ((float)presentInfo >= Mathf.Pow(2f, (float)i))
             {
-                presentInfo = (int)((float)presentInfo - Mathf.Pow(2f, (float)num));
-                presentGot[num] = true;
+                presentInfo = (int)((float)presentInfo - Mathf.Pow(2f, (float)i));
+                presentGot[i] = true;
             }
     }
 
@@ -290,29 +256,24 @@ public class PresentMenu : BasePanel
 
     void Left()
     {
-        PresentMenu presentMenu;
-        presentMenu = this;
-        presentMenu.MoveToIndex(index - 1);
+        MoveToIndex(index - 1);
     }
 
     void Right()
     {
-        PresentMenu presentMenu;
-        presentMenu = this;
-        presentMenu.MoveToIndex(index + 1);
+        MoveToIndex(index + 1);
     }
 
     void RefreshMenu()
     {
-        int num;
-        for (num = MAX_PRESENT_NUM - 1; num >= 0; num--)
+        for (int i = MAX_PRESENT_NUM - 1; i >= 0; i--)
         {
-            ((Component)presentButtons[num]).gameObject.SetActive(true);
-            presentGotButtons[num].gameObject.SetActive(false);
-            if ((presentGot[num]))
+            presentButtons[i].gameObject.SetActive(true);
+            presentGotButtons[i].gameObject.SetActive(false);
+            if (presentGot[i])
             {
-                ((Component)presentButtons[num]).gameObject.SetActive(false);
-                presentGotButtons[num].gameObject.SetActive(true);
+                presentButtons[i].gameObject.SetActive(false);
+                presentGotButtons[i].gameObject.SetActive(true);
             }
         }
     }
@@ -392,39 +353,27 @@ public class PresentMenu : BasePanel
 
     void GetThreeRandomCats()
     {
-        PresentMenu presentMenu;
-        MenuSystem menuSystem;
-        WeaponManager weaponManager;
-        presentMenu = this;
-        menuSystem = MenuSystem.Instance();
-        weaponManager = WeaponManager.Instance();
+        MenuSystem menuSystem = MenuSystem.Instance();
         // The slot panel is set up to reveal three results. showNewItemFunc runs GetRandomCat for
         // each further reveal, and the direct call below draws the first one.
         menuSystem.slotPanel.isTenGacha = true;
         menuSystem.slotPanel.times = 3;
         menuSystem.slotPanel.showNewItemFunc = GetRandomCat;
-        presentMenu.GetRandomCat();
+        GetRandomCat();
     }
 
     void GetRandomCat()
     {
-        MenuSystem menuSystem;
-        WeaponManager weaponManager;
-        System.Collections.Generic.List<int> noGetCats;
-        int num;
-        int num2;
-        int num3;
-        WeaponType weaponType;
-        menuSystem = MenuSystem.Instance();
-        weaponManager = WeaponManager.Instance();
-        noGetCats = new System.Collections.Generic.List<int>();
+        MenuSystem menuSystem = MenuSystem.Instance();
+        WeaponManager weaponManager = WeaponManager.Instance();
+        System.Collections.Generic.List<int> noGetCats = new System.Collections.Generic.List<int>();
         // Only weapon types 0..14 are candidates. Any type not yet in the Bought state can be
         // drawn.
-        for (num = 0; num < 15; num++)
+        for (int i = 0; i < 15; i++)
         {
-            if (weaponManager.GetState((WeaponType)num) != ItemState.Bought)
+            if (weaponManager.GetState((WeaponType)i) != ItemState.Bought)
             {
-                noGetCats.Add(num);
+                noGetCats.Add(i);
             }
         }
         // If every candidate is already owned, 12 fish are granted instead, so a draw always
@@ -437,8 +386,8 @@ public class PresentMenu : BasePanel
         }
         else
         {
-            num3 = UnityEngine.Random.Range(0, noGetCats.Count);
-            weaponType = (WeaponType)noGetCats[num3];
+            int pick = UnityEngine.Random.Range(0, noGetCats.Count);
+            WeaponType weaponType = (WeaponType)noGetCats[pick];
             menuSystem.slotPanel.ShowNewCat(weaponType);
             // The level, bought state and new flag are set before saving, so the unlock is stored
             // together with its first level.
@@ -447,7 +396,7 @@ public class PresentMenu : BasePanel
             WeaponManager.Instance().weapons[(int)weaponType].newGet = 1;
             MenuSystem.Instance().catsMenu.SetCat(weaponType);
             Database.Instance().Save();
-            noGetCats.RemoveAt(num3);
+            noGetCats.RemoveAt(pick);
         }
     }
 

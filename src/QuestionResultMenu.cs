@@ -12,14 +12,12 @@ public class QuestionResultMenu : MonoBehaviour
         gameObject.SetActive(true);
         text.text = _text;					
         am.PlaySound(am.menuPull);	
-        var scale = 0.8f;
-        var vector3 = transform.localScale;
-        vector3.x = scale;
-        transform.localScale = vector3;
-        scale = 0.8f;
-        var vector32 = transform.localScale;
-        vector32.y = scale;
-        transform.localScale = vector32;
+        var scale = transform.localScale;
+        scale.x = 0.8f;
+        transform.localScale = scale;
+        scale = transform.localScale;
+        scale.y = 0.8f;
+        transform.localScale = scale;
         iTween.ScaleTo(gameObject, iTween.Hash("ignoretimescale", true, "x", 1, "y", 1, "time", 0.2f, "easetype", iTween.EaseType.spring));
     }
 

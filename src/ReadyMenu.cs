@@ -230,8 +230,6 @@ public class ReadyMenu : GameMenu
 	
 	public override void ShowMenu ()
 	{	
-		ReadyMenu menu = this;
-		
 		Database.Instance().UpdateCatsMood();
 		TutorialManager tutorial = TutorialManager.Instance();
 		
@@ -256,7 +254,7 @@ public class ReadyMenu : GameMenu
 		InputManager.Instance().AddBackFunction(FadeToTitleMenu);
 		
 		MenuSystem.Instance().menuBackground.SetStonesActive(false);
-		menu.Init();
+		Init();
 		
 		if(MenuSystem.Instance().lastMenu != MenuSystem.Instance().titleMenu &&
            MenuSystem.Instance().lastMenu != MenuSystem.Instance().readyMenu &&
@@ -426,15 +424,15 @@ public class ReadyMenu : GameMenu
 		{
 			// Starts from the total and subtracts cleared missions, e.g. 5 missions with 2 cleared
 			// shows 3.
-			int cleared = DailyMissionManager.Instance().missionList.Length;
+			int remaining = DailyMissionManager.Instance().missionList.Length;
 			
 			for (int i = 0; i < DailyMissionManager.Instance().missionList.Length; i ++)
 			{
 				if (DailyMissionManager.Instance().missionList[i].IsClear())
-					cleared --;
+					remaining --;
 			}
 			
-			dailyMissionBtnNum.ShowWithNum(cleared);
+			dailyMissionBtnNum.ShowWithNum(remaining);
 		}
 	}
 }

@@ -119,8 +119,8 @@ public class ResultMenu : MonoBehaviour {
 		screenShotPanel.UpdateScreenShot();
 		screenShotBtn.releaseFunc = screenShotPanel.ShowMenu;
 		
-		string temp = PlayerPrefs.GetString("app_url", "0");
-		if(temp=="0")
+		string appUrl = PlayerPrefs.GetString("app_url", "0");
+		if(appUrl=="0")
 			shareBtn.gameObject.SetActive(false);
 		else
 			shareBtn.gameObject.SetActive(true);
@@ -253,8 +253,7 @@ public class ResultMenu : MonoBehaviour {
 				textExpProgress.text = "0/0";
 				textLevel.text = string.Format("MAX", data.GetPlayerMaxLevel());
 				
-				int progress = 145;
-				expbar.scale = expbar.scale.Apply(x: progress);
+				expbar.scale = expbar.scale.Apply(x: 145);
 			}
 			textCoins.text = displayCoins.ToString("n0");
 			

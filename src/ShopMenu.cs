@@ -74,14 +74,12 @@ public class ShopMenu : MonoBehaviour
         bgFade = cc.ShowFade(transform.position.z + 5);
         gameObject.SetActive(true);
         am.PlaySound(am.menuPull);	
-        var scale = 0.8f;
-        var vector3 = transform.localScale;
-        vector3.x = scale;			
-        transform.localScale = vector3;				
-        scale = 0.8f;
-        var vector32 = transform.localScale;
-        vector32.y = scale;
-        transform.localScale = vector32;
+        var scale = transform.localScale;
+        scale.x = 0.8f;			
+        transform.localScale = scale;				
+        scale = transform.localScale;
+        scale.y = 0.8f;
+        transform.localScale = scale;
         iTween.ScaleTo(gameObject, iTween.Hash("x", 1, "y", 1, "time", 0.2f, "easetype", iTween.EaseType.spring));
         TimerController.LogEvent("GotoShop");
     }

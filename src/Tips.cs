@@ -15,7 +15,7 @@ public class Tips : MonoBehaviour {
     public virtual void Awake ()
     {
         // Looked up by the GameObject name "InputManager", so that object must keep this name.
-        im = ((GameObject)GameObject.Find("InputManager")).GetComponent(typeof(InputManager)) as InputManager;
+        im = GameObject.Find("InputManager").GetComponent(typeof(InputManager)) as InputManager;
     }
 
 	public virtual void Start () {

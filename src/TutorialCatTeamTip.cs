@@ -14,10 +14,8 @@ public class TutorialCatTeamTip : MonoBehaviour
     public virtual void ShowMenu(){
         gameObject.SetActive(true);
         am.PlaySound (am.menuPull);
-		float pieceWidth = .8f;
-		transform.localScale = new Vector3 (pieceWidth, transform.localScale.y, transform.localScale.z);
-		float pieceHeight = .8f;
-		transform.localScale = new Vector3 (transform.localScale.x, pieceHeight, transform.localScale.z);
+		transform.localScale = new Vector3 (.8f, transform.localScale.y, transform.localScale.z);
+		transform.localScale = new Vector3 (transform.localScale.x, .8f, transform.localScale.z);
     	// Starts at 0.8 scale and springs to 1 over 0.2 s; ignoretimescale keeps the pop-in
     	// running while the game is paused.
     	iTween.ScaleTo(gameObject,iTween.Hash("ignoretimescale",true,

@@ -17,10 +17,8 @@ public class TutorialCatsTip : MonoBehaviour
     public virtual void ShowMenu(){
         gameObject.SetActive(true);
         am.PlaySound (am.menuPull);
-		float pieceWidth = .8f;
-		transform.localScale = new Vector3 (pieceWidth, transform.localScale.y, transform.localScale.z);
-		float pieceHeight = .8f;
-		transform.localScale = new Vector3 (transform.localScale.x, pieceHeight, transform.localScale.z);
+		transform.localScale = new Vector3 (.8f, transform.localScale.y, transform.localScale.z);
+		transform.localScale = new Vector3 (transform.localScale.x, .8f, transform.localScale.z);
     	iTween.ScaleTo(gameObject,iTween.Hash("ignoretimescale",true,
                                               "x",1, "y", 1, "time", .2f,"easetype", iTween.EaseType.spring));
     }

@@ -80,7 +80,7 @@ public class TutorialFlow : MonoBehaviour
 	/// </summary>
 	public virtual void FinishTutorial ()
 	{
-		SetTarget((GameObject)null);
+		SetTarget(null);
 		SetInstruction(string.Empty);
 		stage = 0;
 		

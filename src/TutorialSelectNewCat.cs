@@ -27,16 +27,16 @@ public class TutorialSelectNewCat : TutorialFlow
         int weakSlot = 0;
         for(int inx = 0; inx < ui.readyMenu.catTeamBar.teamSlots.Length; inx++)
         {
-            WeaponType x = ui.readyMenu.catTeamBar.teamSlots[inx].weapon;
-            WeaponType y = ui.readyMenu.catTeamBar.teamSlots[weakSlot].weapon;
+            WeaponType weapon = ui.readyMenu.catTeamBar.teamSlots[inx].weapon;
+            WeaponType weakWeapon = ui.readyMenu.catTeamBar.teamSlots[weakSlot].weapon;
             // Skips repair robots and empty slots. Slot 0 is the starting pick even if it holds
             // one of these, and while it is empty no other slot can replace it.
-            if(x == WeaponType.RepairRobot || y == WeaponType.None || x == WeaponType.None )
+            if(weapon == WeaponType.RepairRobot || weakWeapon == WeaponType.None || weapon == WeaponType.None )
                 continue;
             
             // Moves to a slot only when its level is strictly lower, so ties keep the earlier
             // slot.
-            if(WeaponManager.Instance().weapons[(int)y].GetLevel() > WeaponManager.Instance().weapons[(int)x].GetLevel())
+            if(WeaponManager.Instance().weapons[(int)weakWeapon].GetLevel() > WeaponManager.Instance().weapons[(int)weapon].GetLevel())
                 weakSlot = inx;
 		}
 
@@ -62,8 +62,7 @@ public class TutorialSelectNewCat : TutorialFlow
                 WeaponType w = ui.readyMenu.catTeamBar.catSelectBar.selectSlots[inx].weapon;
                 if(WeaponManager.Instance().weapons[(int)w].newGet == 1)
                 {
-                    newCatSelectSlot = inx;
-                    return newCatSelectSlot;
+                    return inx;
                 }
             }
             newCatSelectSlot = -1;

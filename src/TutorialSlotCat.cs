@@ -33,7 +33,7 @@ public class TutorialSlotCat : TutorialFlow
         if (stage == 1)
         {
             // Clears the pointer and text while the machine is running.
-            SetTarget((GameObject)null);
+            SetTarget(null);
             SetInstruction(string.Empty);
         }
         else if (stage == 2)

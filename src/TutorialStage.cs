@@ -1,6 +1,6 @@
 /// <summary>
 /// The tutorials. Each value indexes TutorialManager.flows and the flags of Database.tutorials
-/// (CatSlotMenu takes flows[2] for the slot tutorial; ReadyMenu reads tutorials[1], [2], [3], [5]).
+/// (ReadyMenu reads tutorials[1], [2], [3], [5] by number).
 /// The options' checkbox shows and sets tutorials[0]: the item tutorial, last of the hub's checks,
 /// so its flag stays set until the hub's tutorials are done.
 /// </summary>
