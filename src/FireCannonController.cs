@@ -5,7 +5,7 @@ using UnityEngine;
 public class FireCannonController : ShipSkill
 {
     public AudioClip fireVoice;
-    public fl fire;
+    public Flame fire;
     public WeaponFlag flag;
     public int damage;
     public float toggle;

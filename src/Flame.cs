@@ -4,7 +4,7 @@ using UnityEngine;
 /// The fire cannon's flame: while firing, it burns every enemy in the strip rangeLength ahead of
 /// it and rangeWidth high, damage each tick.
 /// </summary>
-public class fl : MonoBehaviour
+public class Flame : MonoBehaviour
 {
 	[HideInInspector] public int damage;
 	[HideInInspector] public float rangeWidth;
